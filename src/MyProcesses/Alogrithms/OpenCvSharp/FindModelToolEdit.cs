@@ -1,0 +1,116 @@
+using HalconDotNet;
+using MvCodeReaderSDK.Net.MvErrorDefine_NET;
+using MyControls;
+using MyProcesses.Models;
+using OpenCvSharp;
+using OpenCvSharp.Dnn;
+using Sdcb.PaddleOCR;
+using Sdcb.PaddleOCR.Models;
+using Sdcb.PaddleOCR.Models.Local;
+
+using System.Collections.Concurrent;
+using System.Reflection;
+using System.Windows.Forms;
+
+using OpenvinoModel = OpenVINO_CSharp_API_Extensions_OpenCvSharp.OpenvinoModel;
+
+namespace MyProcesses.Alogrithms.OpenCvSharp
+{
+    public partial class FindModelToolEdit : TAlgorithmEdit
+    {
+        /// <summary>
+        /// Rebuilds the default region whenever the shape changes, so any region the user had drawn
+        /// is replaced. Every failure is swallowed and leaves the previous region in place.
+        /// </summary>
+        public override void cmbTypeRoi_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                RoiType roiType;
+                if (Enum.TryParse<RoiType>(cmbTypeRoi.Text.ToString(), out roiType))
+                {
+                    // Width and height stay 0 when no Mat image is loaded, so each default shape
+                    // then collapses to a zero-size region at the origin.
+                    HTuple hv_Width = 0, hv_Height = 0;
+
+
+                    if (this.InputImage != null && this.InputImage is Mat inputImg)
+                    {
+                        TAlgorithm.Mat2HObject(inputImg, out var imageHObject);
+                        HOperatorSet.GetImageSize(imageHObject, out hv_Width, out hv_Height);
+                    }
+
+                    switch (roiType)
+                    {
+                        case RoiType.Rectangle:
+                            // Centred on the image with half-extents of a quarter of each side, so
+                            // the box covers half the width and height; a 640x480 image gives
+                            // centre (320, 240) and half-extents (160, 120).
+                            inputImageHSmartWindowControl.oRoi = new HRectangle2((double)(hv_Width.TupleReal() / 2), (double)(hv_Height.TupleReal() / 2), 0, (double)(hv_Width.TupleReal() / 4), (double)(hv_Height.TupleReal() / 4));
+                            break;
+                        case RoiType.Circle:
+                            // The radius comes from the width alone; a 640x480 image gives centre
+                            // (320, 240) and radius 160.
+                            inputImageHSmartWindowControl.oRoi = new HCircle((double)(hv_Width.TupleReal() / 2), (double)(hv_Height.TupleReal() / 2), (double)(hv_Width.TupleReal() / 4));
+                            break;
+                        case RoiType.Line:
+                            // Starts at the origin and runs a quarter of the way in each
+                            // direction, for example to (160, 120) on a 640x480 image.
+                            inputImageHSmartWindowControl.oRoi = new HSegment(0.0, 0.0, (double)(hv_Width.TupleReal() / 4), (double)(hv_Height.TupleReal() / 4));
+                            break;
+                        case RoiType.NONE:
+                        default:
+                            inputImageHSmartWindowControl.oRoi = null;
+                            break;
+                    }
+
+                }
+            }
+            catch { }
+        }
+
+
+        public override void cmbFixture_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // An unknown name falls back to a new default Fixture instead of keeping the
+                // previous one.
+                if (IProcess.dicFixtures.ContainsKey(cmbFixture.Text))
+                {
+                    Subject.Params.Fixture = IProcess.dicFixtures[cmbFixture.Text];
+                }
+                else
+                {
+                    Subject.Params.Fixture = new Fixture();
+                }
+            }
+            catch { }
+        }
+
+        private void ShowToolTip(Control control, string message)
+        {
+            toolTip.SetToolTip(control, message);
+        }
+
+        public void ClearAllEventHandlers()
+        {
+            FieldInfo field = typeof(Label).GetField("MouseHover", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (field != null)
+            {
+                field.SetValue(this, null);
+            }
+        }
+        /// <summary>
+        /// Typed text goes through the same refresh as picking from the list.
+        /// </summary>
+        private void cmbModelType_TextUpdate(object sender, EventArgs e)
+        {
+            cmbModelType_SelectedIndexChanged(sender, e);
+        }
+        private void cmbModelType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            UpdataInputsUI();
+        }
+    }
+}
