@@ -106,7 +106,7 @@ namespace MyCommunicators
                 try
                 {
                     // 异步等待客户端请求
-                    var client = await _tcpListener.AcceptTcpClientAsync(cancellationToken);
+                    var client = await _tcpListener.AcceptTcpClientAsync();
 
                     // 将客户端存储到集合中
                     lock (_clients)

@@ -68,7 +68,7 @@ namespace MyProcesses
                 // one, and any exception makes the method return an empty dictionary.
                 for (int i = 0; i <= this._items.Count - 1; i++)
                 {
-                    dicList.TryAdd(_items[i].Name, _items[i].Value);
+                    if (!dicList.ContainsKey(_items[i].Name)) dicList.Add(_items[i].Name, _items[i].Value);
 
                 }
                 return dicList;

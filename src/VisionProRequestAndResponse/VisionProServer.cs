@@ -196,7 +196,7 @@ namespace VisionProRequestAndResponse
                 return new byte[0];
             }
             int messageLength = BitConverter.ToInt32(lengthBytes, 0);
-            if (messageLength <= 0 || messageLength > Array.MaxLength)
+            if (messageLength <= 0 || messageLength > 0X7FFFFFC7)
             {
                 return new byte[0];
             }

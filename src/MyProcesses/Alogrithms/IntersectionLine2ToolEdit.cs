@@ -179,9 +179,9 @@ namespace MyProcesses.Alogrithms
                 {
                     switch (roiType)
                     {
-                        case var t when t == typeof(HRectangle2): cmbTypeRoi.Text = RoiType.HRectangle2.ToString(); break;
-                        case var t when t == typeof(HCircle): cmbTypeRoi.Text = RoiType.HCircle.ToString(); break;
-                        case var t when t == typeof(HSegment): cmbTypeRoi.Text = RoiType.HSegment.ToString(); break;
+                        case var t when t == typeof(HRectangle2): cmbTypeRoi.Text = RoiType.Rectangle2.ToString(); break;
+                        case var t when t == typeof(HCircle): cmbTypeRoi.Text = RoiType.Circle.ToString(); break;
+                        case var t when t == typeof(HSegment): cmbTypeRoi.Text = RoiType.Segment.ToString(); break;
                         default: cmbTypeRoi.Text = RoiType.None.ToString(); break;
                     }
                     // The drawing box is ticked only when a known ROI shape was restored.
@@ -407,7 +407,7 @@ namespace MyProcesses.Alogrithms
                     }
                     switch (roiType)
                     {
-                        case RoiType.HRectangle2:
+                        case RoiType.Rectangle2:
                             // The default shapes are placed from the loaded image size. For a 1000
                             // x 800 image, the rectangle is centred at (500, 400) and its size
                             // values are 250 and 200. If no HObject image is loaded, both sizes
@@ -415,11 +415,11 @@ namespace MyProcesses.Alogrithms
                             inputImageHSmartWindowControl.oRoi = new HRectangle2(imageWidth.TupleReal() / 2, imageHeight.TupleReal() / 2, 0, imageWidth.TupleReal() / 4, imageHeight.TupleReal() / 4);
                             break;
 
-                        case RoiType.HCircle:
+                        case RoiType.Circle:
                             inputImageHSmartWindowControl.oRoi = new HCircle(imageWidth.TupleReal() / 2, imageHeight.TupleReal() / 2, imageWidth.TupleReal() / 4);
                             break;
 
-                        case RoiType.HSegment:
+                        case RoiType.Segment:
                             inputImageHSmartWindowControl.oRoi = new HSegment(0, 0, imageWidth.TupleReal() / 4, imageHeight.TupleReal() / 4);
                             break;
 

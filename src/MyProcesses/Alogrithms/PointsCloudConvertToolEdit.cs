@@ -154,13 +154,13 @@ namespace MyProcesses.Alogrithms
                     switch (Subject.Params.ROI.GetType())
                     {
                         case var t when t == typeof(HRectangle2):
-                            cmbTypeRoi.Text = RoiType.Rect2.ToString();
+                            cmbTypeRoi.Text = RoiType.Rectangle2.ToString();
                             break;
                         case var t when t == typeof(HCircle):
                             cmbTypeRoi.Text = RoiType.Circle.ToString();
                             break;
                         case var t when t == typeof(HSegment):
-                            cmbTypeRoi.Text = RoiType.Line.ToString();
+                            cmbTypeRoi.Text = RoiType.Segment.ToString();
                             break;
                         default:
                             cmbTypeRoi.Text = RoiType.None.ToString();

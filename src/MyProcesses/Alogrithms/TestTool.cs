@@ -1,6 +1,5 @@
 using HalconDotNet;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using System;
 
 namespace MyProcesses.Alogrithms

@@ -8,7 +8,6 @@ using System.Text;
 using Newtonsoft.Json;
 using System.Text.Json;
 using Newtonsoft.Json.Serialization;
-using MyLogger;
 using System.Windows.Forms.VisualStyles;
 using OpenCvSharp.Flann;
 namespace MyProcesses.Communicators
@@ -171,7 +170,7 @@ namespace MyProcesses.Communicators
                     List<string> inputMsgs = (List<string>)Params.Inputs["通讯消息"];
                     if (inputMsgs.Count > 0)
                     {
-                        Params.Inputs["通讯消息"] = string.Join(',',inputMsgs);
+                        Params.Inputs["通讯消息"] = string.Join(",",inputMsgs);
                     }
                 }
                 sendMsg = Params.Inputs["通讯消息"].ToString();

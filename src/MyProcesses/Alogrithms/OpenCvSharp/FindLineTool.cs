@@ -1,6 +1,5 @@
 #pragma warning disable
 
-using MvCameraControl;
 using MyControls;
 using OpenCvSharp;
 using System;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using HalconDotNet;
-using static ControlLibrary.UserControl.MyMapping;
 using Point = OpenCvSharp.Point;
 
 namespace MyProcesses.Alogrithms.OpenCvSharp

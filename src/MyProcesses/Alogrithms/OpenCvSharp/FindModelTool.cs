@@ -1,9 +1,7 @@
-using DLOpenCV;
-using History;
-using Misc;
 using Newtonsoft.Json;
 using OpenCvSharp;
-using OpenCvSharp.Blob;
+using Point = OpenCvSharp.Point;
+using Size = OpenCvSharp.Size;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -99,7 +99,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     TAlgorithm.HObject2Mat(obj,out img);
                   
                     bool ret = false;
-                    if (modelType== FindModelTool.ModelType.Matching)
+                    if (modelType== FindModelTool.ModelType.灰度匹配)
                     {
                         // Both branches pass the same arguments, so the template is built the same
                         // way for every model type.

@@ -1,23 +1,82 @@
 using HalconDotNet;
-using MvCodeReaderSDK.Net.MvErrorDefine_NET;
 using MyControls;
-using MyProcesses.Models;
 using OpenCvSharp;
 using OpenCvSharp.Dnn;
-using Sdcb.PaddleOCR;
-using Sdcb.PaddleOCR.Models;
-using Sdcb.PaddleOCR.Models.Local;
 
 using System.Collections.Concurrent;
 using System.Reflection;
 using System.Windows.Forms;
 
-using OpenvinoModel = OpenVINO_CSharp_API_Extensions_OpenCvSharp.OpenvinoModel;
 
 namespace MyProcesses.Alogrithms.OpenCvSharp
 {
     public partial class FindModelToolEdit : TAlgorithmEdit
     {
+        public FindModelToolEdit(FindModelTool subject = null)
+        {
+            Subject = subject ?? new FindModelTool();
+            Dock = DockStyle.Fill;
+            InitializeComponent();
+        }
+
+        private void FindModelToolEdit_Load(object sender, EventArgs e)
+        {
+            pnlInputImage.Controls.Add(inputImageHSmartWindowControl);
+            inputImageHSmartWindowControl.Dock = DockStyle.Fill;
+            pnlRecordImage.Controls.Add(recordImageHSmartWindowControl);
+            recordImageHSmartWindowControl.Dock = DockStyle.Fill;
+            foreach (var value in Enum.GetValues(typeof(RoiType)))
+            {
+                cmbTypeRoi.Items.Add(value.ToString());
+            }
+            cmbFixture.Items.Add("");
+            foreach (var value in IProcess.dicFixtures.Keys)
+            {
+                cmbFixture.Items.Add(value);
+            }
+            foreach (var value in Enum.GetValues(typeof(FindModelTool.ModelType)))
+            {
+                cmbModelType.Items.Add(value.ToString());
+            }
+            cmbTypeRoi.Text = RoiType.None.ToString();
+            LoadParas();
+            UpdataOutputs();
+        }
+
+        public override void LoadParas()
+        {
+            cmbModelType.Text = ((FindModelTool)Subject).ModelID.Type.ToString();
+            ShowModel(((FindModelTool)Subject).ModelID);
+        }
+
+        /// <summary>
+        /// 选择的模板类型写入输入 "ModelType"
+        /// </summary>
+        public void UpdataInputsUI()
+        {
+            if (Enum.TryParse(cmbModelType.Text, out FindModelTool.ModelType modelType))
+            {
+                Subject.Params.Inputs["ModelType"] = modelType;
+            }
+        }
+
+        /// <summary>
+        /// 状态栏显示结果、消息和运行时间,结果页列出每个匹配的位置和角度
+        /// </summary>
+        public override void UpdataOutputs()
+        {
+            lblResult.BackColor = Subject.Result ? System.Drawing.Color.Green : System.Drawing.Color.Red;
+            lblResult.Text = Subject.Result ? "True" : "False";
+            lblMsg.Text = Msg.Length > 50 ? Msg.Substring(0, 50) : Msg;
+            lblMsgToolTip.SetToolTip(BtmStatusStrip, Msg);
+            lblRunTime.Text = $"{Subject.RunTime}ms";
+            var columns = Subject.Params.Outputs["CenterX"] as List<double> ?? new List<double>();
+            var rows = Subject.Params.Outputs["CenterY"] as List<double> ?? new List<double>();
+            var phis = Subject.Params.Outputs["Phi"] as List<double> ?? new List<double>();
+            txtResults.Text = $"Count: {ProcessParams.ConvertToString(Subject.Params.Outputs["Count"])}" + Environment.NewLine
+                + string.Join(Environment.NewLine, columns.Select((x, i) => $"X: {x:0.##}, Y: {rows[i]:0.##}, Angle: {phis[i] * 180 / Math.PI:0.##}"));
+        }
+
         /// <summary>
         /// Rebuilds the default region whenever the shape changes, so any region the user had drawn
         /// is replaced. Every failure is swallowed and leaves the previous region in place.
@@ -42,7 +101,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
 
                     switch (roiType)
                     {
-                        case RoiType.Rectangle:
+                        case RoiType.Rectangle2:
                             // Centred on the image with half-extents of a quarter of each side, so
                             // the box covers half the width and height; a 640x480 image gives
                             // centre (320, 240) and half-extents (160, 120).
@@ -53,12 +112,12 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                             // (320, 240) and radius 160.
                             inputImageHSmartWindowControl.oRoi = new HCircle((double)(hv_Width.TupleReal() / 2), (double)(hv_Height.TupleReal() / 2), (double)(hv_Width.TupleReal() / 4));
                             break;
-                        case RoiType.Line:
+                        case RoiType.Segment:
                             // Starts at the origin and runs a quarter of the way in each
                             // direction, for example to (160, 120) on a 640x480 image.
                             inputImageHSmartWindowControl.oRoi = new HSegment(0.0, 0.0, (double)(hv_Width.TupleReal() / 4), (double)(hv_Height.TupleReal() / 4));
                             break;
-                        case RoiType.NONE:
+                        case RoiType.None:
                         default:
                             inputImageHSmartWindowControl.oRoi = null;
                             break;

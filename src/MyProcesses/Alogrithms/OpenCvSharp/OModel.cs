@@ -1,4 +1,3 @@
-using Misc;
 using Newtonsoft.Json;
 using OpenCvSharp;
 using System;
