@@ -28,7 +28,7 @@ namespace MyProcesses
         static public Dictionary<string, string> dicProcesses = new Dictionary<string, string>()
         {
                 {"相机取图", "MyProcesses.Cameras.CameraConfig" },
-                {"通讯测试", "MyProcesses.Communicator.CommunicatorConfig" },
+                {"通讯测试", "MyProcesses.Communicators.CommunicatorConfig" },
                 {"T306通讯", "MyProcesses.Communicators.T306CommandTool" },
                 {"单图像处理工具", "MyProcesses.Alogrithms.OneImageConvertTool"  },
                 {"点云转换工具", "MyProcesses.Alogrithms.PointsCloudConvertTool"  },
