@@ -11,6 +11,8 @@ namespace MyProcesses
         [STAThread]
         static void Main()
         {
+            // OpenCvSharpExtern 需要 GTK 3;Mono 的 WinForms 除 KDE 会话外都加载 GTK 2 取桌面颜色,两者不能在同一进程
+            Environment.SetEnvironmentVariable("DESKTOP_SESSION", "KDE");
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // 窗体按 9pt 中文界面字体布局(AutoScaleDimensions 7x17)。net48 没有 Application.SetDefaultFont,

@@ -1,0 +1,79 @@
+using MyControls;
+using MyProcesses;
+using MyProcesses.Alogrithms.OpenCvSharp;
+using OpenCvSharp;
+using Point = OpenCvSharp.Point;
+using System;
+using Xunit;
+
+public class FindLineTests
+{
+    /// <summary>
+    /// Dark image with a bright area right of a line through (100, 100) at the given angle.
+    /// </summary>
+    private static Mat EdgeImage(double angleDegrees, int x = 100)
+    {
+        var image = new Mat(200, 200, MatType.CV_8UC1, Scalar.All(50));
+        double a = angleDegrees * Math.PI / 180, dx = Math.Cos(a) * 300, dy = -Math.Sin(a) * 300;
+        var polygon = new[] { new Point(x + dx, 100 + dy), new Point(x - dx, 100 - dy), new Point(400, 400), new Point(400, -200) };
+        Cv2.FillPoly(image, new[] { polygon }, Scalar.All(200), LineTypes.Link8);
+        return image;
+    }
+
+    private static FindLineTool Tool(Mat image, string polarity = "Ignore", string position = "Best")
+    {
+        var tool = new FindLineTool { InputImage = image };
+        tool.Params.Inputs["卡尺数量"] = 1;
+        tool.Params.Inputs["极性"] = polarity;
+        tool.Params.Inputs["边缘位置"] = position;
+        tool.Params.ROI = new HSegment(50, 100, 150, 100);
+        return tool;
+    }
+
+    [Fact]
+    public void FindsAnEdgeAtItsPlaceAndAngle()
+    {
+        var tool = Tool(EdgeImage(80));
+        Assert.True(tool.Run(), tool.Msg);
+        Assert.InRange((double)tool.Params.Outputs["CenterX"], 99, 101);
+        Assert.InRange((double)tool.Params.Outputs["CenterY"], 99, 101);
+        double angle = ((double)tool.Params.Outputs["Angle"] % 180 + 180) % 180;
+        Assert.InRange(angle, 79, 81);
+        Assert.True((int)tool.Params.Outputs["Count"] > 10);
+    }
+
+    [Fact]
+    public void PolarityAndPositionChooseTheEdge()
+    {
+        // A bright stripe from x = 98 to x = 102: the calipers' profiles run from larger to
+        // smaller x, so they meet a rising edge near 102 first and a falling edge near 98 last.
+        var stripe = new Mat(200, 200, MatType.CV_8UC1, Scalar.All(50));
+        Cv2.Rectangle(stripe, new Rect(98, 0, 5, 200), Scalar.All(200), -1);
+        double CenterX(string polarity, string position)
+        {
+            var tool = Tool(stripe, polarity, position);
+            Assert.True(tool.Run(), tool.Msg);
+            return (double)tool.Params.Outputs["CenterX"];
+        }
+        Assert.InRange(CenterX("Positive", "Best"), 101.5, 103.5);
+        Assert.InRange(CenterX("Negative", "Best"), 96.5, 98.5);
+        Assert.InRange(CenterX("Ignore", "First"), 101.5, 103.5);
+        Assert.InRange(CenterX("Ignore", "Last"), 96.5, 98.5);
+
+        // Dark left, bright right: only a falling edge along the profiles.
+        var rising = Tool(EdgeImage(90), "Positive");
+        Assert.False(rising.Run());
+        Assert.Equal("找线失败", rising.Msg);
+    }
+
+    [Fact]
+    public void FixtureShiftsTheSearchSegment()
+    {
+        var tool = Tool(EdgeImage(90));
+        tool.Params.ROI = new HSegment(20, 100, 120, 100);
+        Assert.False(tool.Run());
+        tool.Params.Fixture = new Fixture(30, 0, 0, "找线跟随");
+        Assert.True(tool.Run(), tool.Msg);
+        Assert.InRange((double)tool.Params.Outputs["CenterX"], 99, 101);
+    }
+}
