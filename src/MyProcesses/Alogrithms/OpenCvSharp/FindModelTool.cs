@@ -199,9 +199,8 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     Params.Outputs["CenterY"] = rowList;
                     Params.Outputs["Phi"] = angleList;
                     Params.Outputs["Score"] = scoreList;
-                    // No scores are added anywhere, so this list stays empty and Count is its
-                    // length, not the number of centres.
-                    Params.Outputs["Count"] = scoreList.Count;
+                    // Count is the number of matches; no scores are collected, so Score stays empty.
+                    Params.Outputs["Count"] = colList.Count;
                     try
                     {
                         this.OutputImage = mat;
@@ -680,7 +679,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 strProcessName = Path.GetFileNameWithoutExtension(fullPath);
                 // The settings file is expected at <dir>\<name>\<name>.json. The name taken from
                 // the given file becomes the step name.
-                fullPath = dicPath + "\\" + strProcessName + "\\" + strProcessName + ".json";
+                fullPath = Path.Combine(dicPath, strProcessName, strProcessName + ".json");
 
 
                 if (!File.Exists(fullPath))
@@ -732,16 +731,15 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         {
             try
             {
-                filePath = filePath + "\\" + this.strProcessName;
-                // Dictionary.Add throws if the key already exists. ModelType is set in the
-                // constructor, so this is caught and Save returns false.
+                filePath = Path.Combine(filePath, this.strProcessName);
+                // Add replaces the ModelType set in the constructor with the model's type.
                 Params.Inputs.Add("ModelType", ModelID.Type.ToString());
                 if (!base.Save(filePath))
                 {
                     return false;
                 }
                 // The template image is written beside the settings as <name>.bmp.
-                if (!ModelID.Save(filePath + "\\" + this.strProcessName + ".json", ModelID.Type))
+                if (!ModelID.Save(Path.Combine(filePath, this.strProcessName + ".json"), ModelID.Type))
                 {
                     return false;
                 }

@@ -42,7 +42,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             {
                 string suffix = Path.GetExtension(ModelFullPath);
                 string dir = Path.GetDirectoryName(ModelFullPath);
-                ModelFullPath = dir + @"\" + value + suffix;
+                ModelFullPath = Path.Combine(dir, value + suffix);
             }
         }
         /// <summary>
@@ -82,11 +82,11 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 ModelName = Path.GetFileNameWithoutExtension(fullPath);
                 // The full path is rewritten to <dir>\<name>.model, but only the .bmp next to the
                 // given file is read.
-                this.ModelFullPath = dir + @"\" + ModelName;
+                this.ModelFullPath = Path.Combine(dir, ModelName);
                 this.ModelFullPath += ".model";
                 this.Type = modelType;
                 string modelname = Path.GetFileNameWithoutExtension(fullPath);
-                string imagePath = dir + @"\" + modelname + ".bmp";
+                string imagePath = Path.Combine(dir, modelname + ".bmp");
                 if (File.Exists(imagePath))
                 {
                     // Read as colour and converted to grey below, so the stored template is always
@@ -132,7 +132,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 }
                 ModelName = Path.GetFileNameWithoutExtension(fullPath);
                 string modelname = Path.GetFileNameWithoutExtension(fullPath);
-                string imagePath = dir + @"\" + modelname + ".bmp";
+                string imagePath = Path.Combine(dir, modelname + ".bmp");
                 Cv2.ImWrite(imagePath, hoImage);
                 return true;
             }
@@ -160,10 +160,10 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 }
 
                 ModelName = Path.GetFileNameWithoutExtension(fullPath);
-                this.ModelFullPath = dir + @"\" + ModelName + ".model";
+                this.ModelFullPath = Path.Combine(dir, ModelName + ".model");
                 this.Type = modelType;
                 string modelname = Path.GetFileNameWithoutExtension(fullPath);
-                string imagePath = dir + @"\" + modelname + ".bmp";
+                string imagePath = Path.Combine(dir, modelname + ".bmp");
                 // A null or empty template makes ImWrite throw, and the save returns false.
                 Cv2.ImWrite(imagePath, hoImage);
                 return true;
