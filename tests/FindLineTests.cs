@@ -2,21 +2,27 @@ using MyControls;
 using MyProcesses;
 using MyProcesses.Alogrithms.OpenCvSharp;
 using OpenCvSharp;
-using Point = OpenCvSharp.Point;
 using System;
 using Xunit;
 
 public class FindLineTests
 {
     /// <summary>
-    /// Dark image with a bright area right of a line through (100, 100) at the given angle.
+    /// Dark image, bright right of the line through (100, 100) at the given angle, with a ramp one
+    /// pixel wide across the line, so that the edge lies on the line.
     /// </summary>
-    private static Mat EdgeImage(double angleDegrees, int x = 100)
+    private static Mat EdgeImage(double angleDegrees)
     {
-        var image = new Mat(200, 200, MatType.CV_8UC1, Scalar.All(50));
-        double a = angleDegrees * Math.PI / 180, dx = Math.Cos(a) * 300, dy = -Math.Sin(a) * 300;
-        var polygon = new[] { new Point(x + dx, 100 + dy), new Point(x - dx, 100 - dy), new Point(400, 400), new Point(400, -200) };
-        Cv2.FillPoly(image, new[] { polygon }, Scalar.All(200), LineTypes.Link8);
+        var image = new Mat(200, 200, MatType.CV_8UC1);
+        double a = angleDegrees * Math.PI / 180;
+        for (int r = 0; r < 200; r++)
+        {
+            for (int c = 0; c < 200; c++)
+            {
+                double distance = (c - 100) * Math.Sin(a) + (r - 100) * Math.Cos(a);
+                image.Set(r, c, (byte)(50 + 150 * Math.Min(1, Math.Max(0, 0.5 + distance))));
+            }
+        }
         return image;
     }
 

@@ -225,7 +225,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
-            tablePanelParas.Size = new Size(397, 96);
+            tablePanelParas.Size = new Size(397, 110);
             tablePanelParas.TabIndex = 0;
             // 
             // label1

@@ -46,7 +46,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             dtxtCount.Text = ProcessParams.ConvertToString(Subject.Params.Outputs["Count"]);
             var columns = new[] { "ClassId", "Score", "CenterX", "CenterY", "Width", "Height" };
             var values = columns.Select(c => Subject.Params.Outputs[c] as List<double> ?? new List<double>()).ToList();
-            txtResults.Text = string.Join(Environment.NewLine, columns) + Environment.NewLine
+            txtResults.Text = string.Join(", ", columns) + Environment.NewLine
                 + string.Join(Environment.NewLine, Enumerable.Range(0, values[0].Count).Select(i => string.Join(", ", values.Select(v => v[i].ToString("0.##")))));
             imgTabControl.SelectedTab = tabPageRecordImage;
         }

@@ -567,10 +567,11 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                                  (float)profilePoints[edgeIndex].Y);
             }
 
-            // 使用三点水平方法进行亚像素精确定位
-            double y0 = profile[edgeIndex - 1];
-            double y1 = profile[edgeIndex];
-            double y2 = profile[edgeIndex + 1];
+            // 在梯度峰值处用三点抛物线进行亚像素精确定位(边缘是梯度的极值,不是灰度的极值)
+            double Gradient(int k) => Math.Abs(profile[Math.Min(k + 1, profile.Count - 1)] - profile[Math.Max(k - 1, 0)]);
+            double y0 = Gradient(edgeIndex - 1);
+            double y1 = Gradient(edgeIndex);
+            double y2 = Gradient(edgeIndex + 1);
 
             // 计算亚像素偏移
             double subPixelOffset = (y0 - y2) / (2 * (y0 - 2 * y1 + y2));
