@@ -386,9 +386,18 @@ namespace MyProcesses.Alogrithms
             double scale = 511 / Math.Max(Math.Max(x.Max() - minX, y.Max() - minY), 1e-9);
             var image = new HImagePart((int)((x.Max() - minX) * scale) + 1, (int)((y.Max() - minY) * scale) + 1, 1, true);
             image.Data = Enumerable.Repeat((float)z.Min(), image.Data.Length).ToArray();
+            // 每个点画成边长为比例的方块,放大时点之间不留空
+            int size = (int)Math.Ceiling(scale);
             for (int i = 0; i < x.Length; i++)
             {
-                image[(int)((y[i] - minY) * scale), (int)((x[i] - minX) * scale)] = (float)z[i];
+                int r0 = (int)((y[i] - minY) * scale), c0 = (int)((x[i] - minX) * scale);
+                for (int r = r0; r < Math.Min(r0 + size, image.Height); r++)
+                {
+                    for (int c = c0; c < Math.Min(c0 + size, image.Width); c++)
+                    {
+                        image[r, c] = (float)z[i];
+                    }
+                }
             }
             HOperatorSet.DispObj(HObject.CreateImage(image), windowHandle);
         }

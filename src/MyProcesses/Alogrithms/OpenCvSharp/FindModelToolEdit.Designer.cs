@@ -307,7 +307,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             tablePanelModelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             tablePanelModelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             tablePanelModelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
-            tablePanelModelParas.Size = new Size(397, 420);
+            tablePanelModelParas.Size = new Size(397, 480);
             tablePanelModelParas.TabIndex = 0;
             // 
             // label13
@@ -625,7 +625,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             tableLayoutPanel2.RowCount = 2;
             tableLayoutPanel2.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             tableLayoutPanel2.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
-            tableLayoutPanel2.Size = new Size(397, 60);
+            tableLayoutPanel2.Size = new Size(397, 70);
             tableLayoutPanel2.TabIndex = 0;
             // 
             // label21
