@@ -123,7 +123,6 @@ namespace MyProcesses.Alogrithms
             // 
             // dtxtColumn
             // 
-            this.dtxtColumn.Enabled = false;
             this.dtxtColumn.Location = new System.Drawing.Point(122, 3);
             this.dtxtColumn.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.dtxtColumn.Name = "dtxtColumn";
@@ -147,7 +146,6 @@ namespace MyProcesses.Alogrithms
             // 
             // dtxtRow
             // 
-            this.dtxtRow.Enabled = false;
             this.dtxtRow.Location = new System.Drawing.Point(320, 3);
             this.dtxtRow.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.dtxtRow.Name = "dtxtRow";
@@ -171,7 +169,6 @@ namespace MyProcesses.Alogrithms
             // 
             // dtxtPhi
             // 
-            this.dtxtPhi.Enabled = false;
             this.dtxtPhi.Location = new System.Drawing.Point(122, 54);
             this.dtxtPhi.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.dtxtPhi.Name = "dtxtPhi";

@@ -4,6 +4,7 @@ using OpenCvSharp;
 using OpenCvSharp.Dnn;
 
 using System.Collections.Concurrent;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -47,6 +48,28 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         {
             cmbModelType.Text = ((FindModelTool)Subject).ModelID.Type.ToString();
             ShowModel(((FindModelTool)Subject).ModelID);
+        }
+
+        /// <summary>
+        /// 工具保存在 文件夹/名称/名称.json,读取时用 文件夹/名称.json:选中保存的文件时换成后者
+        /// </summary>
+        public override void btnLoadParas_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                openFileDialog.Filter = "文本文件 (*.json)|*.json|所有文件 (*.*)|*.*";
+                if (openFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                string name = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+                string dir = Path.GetDirectoryName(openFileDialog.FileName);
+                string path = Path.GetFileName(dir) == name ? Path.Combine(Path.GetDirectoryName(dir), name + ".json") : openFileDialog.FileName;
+                if (Subject.Load(path))
+                {
+                    LoadParas();
+                }
+            }
         }
 
         /// <summary>
