@@ -159,16 +159,7 @@ namespace MyProcesses.Alogrithms
                         outputImage = inputImage;
                         return inputImage != null;
                 }
-                HObject image = inputImage as HObject;
-                if (inputImage is Mat mat)
-                {
-                    Mat2HObject(mat, out image);
-                }
-                else if (inputImage is Bitmap bitmap)
-                {
-                    Bitmap2HObject(bitmap, out image);
-                }
-                HOperatorSet.ReduceDomain(image, region, out HObject reduced);
+                HOperatorSet.ReduceDomain(ToHObject(inputImage), region, out HObject reduced);
                 HOperatorSet.CropDomain(reduced, out HObject cropped);
                 outputImage = cropped;
                 if (inputImage is Mat)
@@ -256,6 +247,23 @@ namespace MyProcesses.Alogrithms
                     converted.CopyTo(mat);
                 }
             }
+        }
+
+        /// <summary>
+        /// HObject、Mat 或 Bitmap 转为 HObject,其他为 null
+        /// </summary>
+        public static HObject ToHObject(object image)
+        {
+            HObject hImage = image as HObject;
+            if (image is Mat mat)
+            {
+                Mat2HObject(mat, out hImage);
+            }
+            else if (image is Bitmap bitmap)
+            {
+                Bitmap2HObject(bitmap, out hImage);
+            }
+            return hImage;
         }
 
         public static void Bitmap2HObject(Bitmap bmp, out HObject image)

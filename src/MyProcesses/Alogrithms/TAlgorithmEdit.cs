@@ -37,7 +37,7 @@ namespace MyProcesses.Alogrithms
             set
             {
                 inputImage = value;
-                HObject image = ToHObject(value);
+                HObject image = TAlgorithm.ToHObject(value);
                 if (image != null)
                 {
                     inputImageHSmartWindowControl.ShowHoImage(image, true);
@@ -56,20 +56,6 @@ namespace MyProcesses.Alogrithms
                 Subject.InputImage = InputImage;
             }
             Subject.Run();
-        }
-
-        public static HObject ToHObject(object image)
-        {
-            HObject hImage = image as HObject;
-            if (image is Mat mat)
-            {
-                TAlgorithm.Mat2HObject(mat, out hImage);
-            }
-            else if (image is Bitmap bitmap)
-            {
-                TAlgorithm.Bitmap2HObject(bitmap, out hImage);
-            }
-            return hImage;
         }
 
         public virtual void LoadParas()
@@ -95,7 +81,7 @@ namespace MyProcesses.Alogrithms
             }
             Run();
             recordImageHSmartWindowControl.SetColor(Subject.Result ? "green" : "red");
-            HObject image = ToHObject(Subject.InputImage);
+            HObject image = TAlgorithm.ToHObject(Subject.InputImage);
             if (image != null)
             {
                 recordImageHSmartWindowControl.ShowHoImage(image, true);
@@ -175,7 +161,7 @@ namespace MyProcesses.Alogrithms
             {
                 return;
             }
-            HObject image = ToHObject(InputImage);
+            HObject image = TAlgorithm.ToHObject(InputImage);
             double width = 0, height = 0;
             if (image != null)
             {

@@ -67,7 +67,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
                 Mat image = InputImage as Mat;
                 if (InputImage != null && image == null)
                 {
-                    HObject2Mat(TAlgorithmEdit.ToHObject(InputImage), out image);
+                    HObject2Mat(ToHObject(InputImage), out image);
                 }
                 if (image == null || image.Empty())
                 {

@@ -30,7 +30,7 @@ namespace MyProcesses.Alogrithms.VisionPro
                     Bitmap bitmap = InputImage as Bitmap;
                     if (InputImage != null && bitmap == null)
                     {
-                        HObject2Bitmap(TAlgorithmEdit.ToHObject(InputImage), out bitmap);
+                        HObject2Bitmap(ToHObject(InputImage), out bitmap);
                     }
                     if (bitmap != null)
                     {
