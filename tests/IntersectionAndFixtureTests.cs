@@ -24,7 +24,7 @@ public class IntersectionAndFixtureTests
         Assert.Equal(5, (double)tool.Params.Outputs["X"], 6);
         Assert.Equal(5, (double)tool.Params.Outputs["Y"], 6);
         Assert.Equal(90, (double)tool.Params.Outputs["Angle"], 6);
-        Assert.Equal(1, tool.Record.RecordObject_OK.CountObj() / 2);
+        Assert.Equal(2, tool.Record.RecordObject_OK.GetGeometryParts().Count);
     }
 
     [Fact]

@@ -134,7 +134,7 @@ namespace MyControls
                 {
                     using (var pen = new Pen(item.Ok ? okColor : Color.Red, 2 / ViewScale))
                     {
-                        DrawPart(g, pen, item.Part);
+                        item.Part.Draw(g, pen);
                     }
                 }
                 foreach (var msg in messages)
@@ -150,7 +150,7 @@ namespace MyControls
             {
                 foreach (HGeometryPart part in RoiParts())
                 {
-                    DrawPart(g, pen, part);
+                    part.Draw(g, pen);
                 }
                 if (bAollowDraw)
                 {
@@ -160,23 +160,6 @@ namespace MyControls
                         g.DrawRectangle(pen, h.X - size / 2, h.Y - size / 2, size, size);
                     }
                 }
-            }
-        }
-
-        private static void DrawPart(Graphics g, Pen pen, HGeometryPart part)
-        {
-            PointF[] points = part.Cols.Select((c, i) => new PointF((float)c, (float)part.Rows[i])).ToArray();
-            if (points.Length < 2)
-            {
-                return;
-            }
-            if (part.Closed)
-            {
-                g.DrawPolygon(pen, points);
-            }
-            else
-            {
-                g.DrawLines(pen, points);
             }
         }
 

@@ -2,7 +2,6 @@
 // plain display, not a renderer; the control paints the image and objects last shown in it.
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
-using System.Linq;
 
 namespace HalconDotNet
 {
@@ -40,17 +39,9 @@ namespace HalconDotNet
             graphics.DrawImage(HalconWindow.Bitmap, 0, 0, image.Width, image.Height);
             using (var pen = new Pen(Color.Lime, 1 / scale))
             {
-                foreach (HGeometryPart part in HalconWindow.Geometry.Where(p => p.Cols.Length > 1))
+                foreach (HGeometryPart part in HalconWindow.Geometry)
                 {
-                    PointF[] points = part.Cols.Select((c, i) => new PointF((float)c, (float)part.Rows[i])).ToArray();
-                    if (part.Closed)
-                    {
-                        graphics.DrawPolygon(pen, points);
-                    }
-                    else
-                    {
-                        graphics.DrawLines(pen, points);
-                    }
+                    part.Draw(graphics, pen);
                 }
             }
         }
