@@ -32,6 +32,26 @@ public class DetectionTests
     }
 
     [Fact]
+    public void AFileThatIsNotAModelFailsAndTheGoodModelRunsAfterIt()
+    {
+        string notAModel = Path.Combine(TestHelpers.TempDir(), "bad.onnx");
+        File.WriteAllText(notAModel, "not a model");
+        var tool = new YOLODetectionTool();
+        tool.InputImage = new Mat(480, 640, MatType.CV_8UC3, Scalar.All(255));
+        tool.Params.Inputs["模型路径"] = model;
+        Assert.True(tool.Run(), tool.Msg);
+
+        tool.Params.Inputs["模型路径"] = notAModel;
+        Assert.False(tool.Run());
+        Assert.StartsWith("运行失败,原因是:", tool.Msg);
+        Assert.Null(tool.Record);
+
+        tool.Params.Inputs["模型路径"] = model;
+        Assert.True(tool.Run(), tool.Msg);
+        Assert.Equal(1, tool.Params.Outputs["Count"]);
+    }
+
+    [Fact]
     public void MissingModelOrImageFails()
     {
         var tool = new TRTDetectionTool();

@@ -1,3 +1,5 @@
+using MyControls;
+using MyProcesses;
 using MyProcesses.Alogrithms.OpenCvSharp;
 using OpenCvSharp;
 using System;
@@ -83,5 +85,31 @@ public class FindModelTests
         var empty = new FindModelTool { InputImage = PatternImage() };
         Assert.False(empty.Run());
         Assert.Equal("未创建模板", empty.Msg);
+    }
+
+    [Fact]
+    public void PanelRoiAndScoreReachTheSearch()
+    {
+        var image = new Mat(200, 400, MatType.CV_8UC1, Scalar.All(0));
+        PatternImage().CopyTo(new Mat(image, new Rect(0, 0, 200, 200)));
+        PatternImage().CopyTo(new Mat(image, new Rect(200, 0, 200, 200)));
+        var tool = Tool();
+        var form = new ProcessEditForm(tool);
+        form.Show();
+        try
+        {
+            var panel = Assert.IsType<FindModelToolEdit>(form.userControl);
+            panel.InputImage = image;
+            panel.inputImageHSmartWindowControl.oRoi = new HRectangle2(300, 80, 0, 50, 50);
+            TestHelpers.Find<TextBox>(panel, "dtxtModelParam5").Text = "0.9";
+            panel.UpdataInputs();
+            Assert.Equal(0.9, tool.Params.Inputs["MinScore"]);
+            Assert.True(tool.Run(), tool.Msg);
+            Assert.Equal(1, tool.Params.Outputs["Count"]);
+        }
+        finally
+        {
+            form.Close();
+        }
     }
 }

@@ -59,6 +59,7 @@ public class IntersectionAndFixtureTests
 
         var image = new Mat(200, 300, MatType.CV_8UC1, Scalar.All(0));
         image.Set(60, 120, (byte)255);
+        image.Set(60, 130, (byte)200);
         var tool = new TestTool();
         tool.Params.ROI = new HRectangle2(20, 10, 0, 5, 5);
         tool.Params.Fixture = IProcess.dicFixtures["定位"];
@@ -67,6 +68,12 @@ public class IntersectionAndFixtureTests
         var mat = Assert.IsType<Mat>(cropped);
         Assert.Equal(11, mat.Width);
         Assert.Equal(255, mat.At<byte>(5, 5));
+
+        // Running again moves the fixture the other tool already holds.
+        fixtureTool.Params.Inputs["Column"] = 110.0;
+        Assert.True(fixtureTool.Run(), fixtureTool.Msg);
+        Assert.True(tool.ReduceDomainImage(image, ref cropped));
+        Assert.Equal(200, ((Mat)cropped).At<byte>(5, 5));
 
         fixtureTool.Params.Inputs["Name"] = "";
         Assert.False(fixtureTool.Run());

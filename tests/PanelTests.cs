@@ -1,6 +1,9 @@
 using MyControls;
 using MyProcesses;
 using MyProcesses.Alogrithms;
+using MyProcesses.Alogrithms.DeepLearning;
+using OpenCvSharp;
+using System;
 using System.IO;
 using Xunit;
 
@@ -29,6 +32,30 @@ public class PanelTests
             var roi = Assert.IsType<HRectangle2>(loaded.Params.ROI);
             Assert.Equal(new[] { 200.0, 150.0, 0.5, 40, 20 }, new[] { roi.X, roi.Y, roi.Phi, roi.SemiLength1, roi.SemiLength2 });
             Assert.Equal("面板跟随", loaded.Params.Fixture.strName);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void PanelRunsOnTheImageLoadedLast()
+    {
+        var tool = new YOLODetectionTool();
+        tool.Params.Inputs["模型路径"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "yolo_test.onnx");
+        var form = new ProcessEditForm(tool);
+        form.Show();
+        try
+        {
+            var panel = Assert.IsType<YOLODetectionToolEdit>(form.userControl);
+            TestHelpers.WaitUntil(() => false, 300);
+            panel.InputImage = new Mat(480, 640, MatType.CV_8UC3, Scalar.All(255));
+            panel.btnRun_Click(null, EventArgs.Empty);
+            Assert.Equal(1, tool.Params.Outputs["Count"]);
+            panel.InputImage = new Mat(480, 640, MatType.CV_8UC3, Scalar.All(0));
+            panel.btnRun_Click(null, EventArgs.Empty);
+            Assert.Equal(0, tool.Params.Outputs["Count"]);
         }
         finally
         {

@@ -33,7 +33,11 @@ namespace MyProcesses.Alogrithms
                 double column = FirstValue(Params.Inputs["Column"]);
                 double row = FirstValue(Params.Inputs["Row"]);
                 double phi = FirstValue(Params.Inputs["Phi"]);
-                IProcess.dicFixtures[name] = new Fixture(column, row, phi, name);
+                // 已发布的跟随只更新位置,已经选了它的工具随之移动
+                Fixture fixture = IProcess.dicFixtures.GetOrAdd(name, key => new Fixture(0, 0, 0, key));
+                fixture.X = column;
+                fixture.Y = row;
+                fixture.Phi = phi;
 
                 Record = new MsgRecord();
                 HOperatorSet.GenCrossContourXld(out HObject cross, row, column, 20, phi);

@@ -30,6 +30,7 @@ namespace MyProcesses.Alogrithms
             Msg = "";
             bCompleted = false;
             Record?.Dispose();
+            Record = null;
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace MyProcesses.Alogrithms
         }
 
         /// <summary>
-        /// 界面的输入图像,设置后显示在输入图像窗口
+        /// 界面的输入图像,设置后也是工具的输入图像,并显示在输入图像窗口
         /// </summary>
         public object InputImage
         {
@@ -37,6 +37,10 @@ namespace MyProcesses.Alogrithms
             set
             {
                 inputImage = value;
+                if (Subject != null)
+                {
+                    Subject.InputImage = value;
+                }
                 HObject image = TAlgorithm.ToHObject(value);
                 if (image != null)
                 {
@@ -46,15 +50,11 @@ namespace MyProcesses.Alogrithms
         }
 
         /// <summary>
-        /// 更新输入,工具没有图像时给它界面的图像,然后运行
+        /// 更新输入,然后运行
         /// </summary>
         public void Run()
         {
             UpdataInputs();
-            if (Subject.InputImage == null)
-            {
-                Subject.InputImage = InputImage;
-            }
             Subject.Run();
         }
 

@@ -22,6 +22,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             if (engine == null || enginePath != modelPath)
             {
                 engine?.Dispose();
+                engine = null;
                 engine = new Engine(modelPath);
                 enginePath = modelPath;
             }

@@ -46,6 +46,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             if (net == null || netPath != modelPath)
             {
                 net?.Dispose();
+                net = null;
                 net = CvDnn.ReadNetFromOnnx(modelPath);
                 netPath = modelPath;
             }

@@ -30,6 +30,8 @@ namespace MyProcesses.Alogrithms.DeepLearning
         private System.Windows.Forms.TextBox dtxtConfThreshold;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox dtxtNmsThreshold;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.TextBox dtxtInputSize;
         private System.Windows.Forms.TableLayoutPanel tableLayoutResults;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox dtxtCount;
@@ -81,6 +83,8 @@ namespace MyProcesses.Alogrithms.DeepLearning
             dtxtConfThreshold = new TextBox();
             label3 = new Label();
             dtxtNmsThreshold = new TextBox();
+            label5 = new Label();
+            dtxtInputSize = new TextBox();
             tabPage2 = new TabPage();
             tableLayoutResults = new TableLayoutPanel();
             label4 = new Label();
@@ -218,14 +222,17 @@ namespace MyProcesses.Alogrithms.DeepLearning
             tablePanelParas.Controls.Add(dtxtConfThreshold, 1, 1);
             tablePanelParas.Controls.Add(label3, 0, 2);
             tablePanelParas.Controls.Add(dtxtNmsThreshold, 1, 2);
+            tablePanelParas.Controls.Add(label5, 0, 3);
+            tablePanelParas.Controls.Add(dtxtInputSize, 1, 3);
             tablePanelParas.Dock = DockStyle.Top;
             tablePanelParas.Location = new Point(3, 3);
             tablePanelParas.Name = "tablePanelParas";
-            tablePanelParas.RowCount = 3;
+            tablePanelParas.RowCount = 4;
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
-            tablePanelParas.Size = new Size(397, 110);
+            tablePanelParas.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
+            tablePanelParas.Size = new Size(397, 142);
             tablePanelParas.TabIndex = 0;
             // 
             // label1
@@ -292,6 +299,24 @@ namespace MyProcesses.Alogrithms.DeepLearning
             dtxtNmsThreshold.Name = "dtxtNmsThreshold";
             dtxtNmsThreshold.Size = new Size(261, 23);
             dtxtNmsThreshold.TabIndex = 6;
+            // 
+            // label5
+            // 
+            label5.Anchor = AnchorStyles.Left;
+            label5.AutoSize = true;
+            label5.Location = new Point(3, 103);
+            label5.Name = "label5";
+            label5.Size = new Size(56, 17);
+            label5.TabIndex = 7;
+            label5.Text = "输入尺寸";
+            // 
+            // dtxtInputSize
+            // 
+            dtxtInputSize.Dock = DockStyle.Fill;
+            dtxtInputSize.Location = new Point(93, 99);
+            dtxtInputSize.Name = "dtxtInputSize";
+            dtxtInputSize.Size = new Size(261, 23);
+            dtxtInputSize.TabIndex = 8;
             // 
             // tabPage2
             // 

@@ -31,6 +31,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             // 不能解析的数字保留原来的值
             Subject.Params.Inputs["置信度阈值"] = double.TryParse(dtxtConfThreshold.Text, out double conf) ? conf : Subject.Params.Inputs["置信度阈值"];
             Subject.Params.Inputs["NMS阈值"] = double.TryParse(dtxtNmsThreshold.Text, out double nms) ? nms : Subject.Params.Inputs["NMS阈值"];
+            Subject.Params.Inputs["输入尺寸"] = int.TryParse(dtxtInputSize.Text, out int size) ? size : Subject.Params.Inputs["输入尺寸"];
         }
 
         public override void LoadParas()
@@ -38,6 +39,7 @@ namespace MyProcesses.Alogrithms.DeepLearning
             txtModelPath.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["模型路径"]);
             dtxtConfThreshold.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["置信度阈值"]);
             dtxtNmsThreshold.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["NMS阈值"]);
+            dtxtInputSize.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["输入尺寸"]);
         }
 
         public override void UpdataOutputs()

@@ -93,13 +93,13 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         {
             double doubleValue = 0;
             int intValue = 0;
-            // Unparseable text keeps the previous stored value instead of throwing. The ignore
-            // count is not read back here, so edits to its box do not reach the inputs.
+            // Unparseable text keeps the previous stored value instead of throwing.
             Subject.Params.Inputs["卡尺数量"] = int.TryParse(itxtCaliperCount.Text, out intValue) ? intValue : Subject.Params.Inputs["卡尺数量"];
             Subject.Params.Inputs["卡尺长度"] = double.TryParse(dtxtCaliperHeight.Text, out doubleValue) ? doubleValue : Subject.Params.Inputs["卡尺长度"];
             Subject.Params.Inputs["卡尺宽度"] = double.TryParse(dtxtCaliperWidth.Text, out doubleValue) ? doubleValue : Subject.Params.Inputs["卡尺宽度"];
             Subject.Params.Inputs["过滤一半像素"] = int.TryParse(itxtSigma.Text, out intValue) ? intValue : Subject.Params.Inputs["过滤一半像素"];
             Subject.Params.Inputs["对比度阈值"] = int.TryParse(itxtThreshold.Text, out intValue) ? intValue : Subject.Params.Inputs["对比度阈值"];
+            Subject.Params.Inputs["忽略点数"] = int.TryParse(itxtIgnoreCount.Text, out intValue) ? intValue : Subject.Params.Inputs["忽略点数"];
             // SelectedItem is null when nothing is selected in the list, in which case ToString
             // throws.
             Subject.Params.Inputs["极性"] = cmbTransition.SelectedItem.ToString();

@@ -26,6 +26,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             inputImageHSmartWindowControl.Dock = DockStyle.Fill;
             pnlRecordImage.Controls.Add(recordImageHSmartWindowControl);
             recordImageHSmartWindowControl.Dock = DockStyle.Fill;
+            inputImageHSmartWindowControl.bAollowDraw = true;
             foreach (var value in Enum.GetValues(typeof(RoiType)))
             {
                 cmbTypeRoi.Items.Add(value.ToString());
@@ -48,6 +49,61 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         {
             cmbModelType.Text = ((FindModelTool)Subject).ModelID.Type.ToString();
             ShowModel(((FindModelTool)Subject).ModelID);
+            dtxtModelParam3.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["ScaleRMin"]);
+            dtxtModelParam4.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["ScaleRMax"]);
+            dtxtModelParam5.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["MinScore"]);
+            dtxtModelParam7.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["AngleStart"]);
+            dtxtModelParam8.Text = ProcessParams.ConvertToString(Subject.Params.Inputs["AngleExtent"]);
+            cmbFixture.Text = Subject.Params.Fixture.strName;
+            // 保存的 ROI 相对跟随,加上跟随的位置显示在输入图像上
+            Fixture fixture = Subject.Params.Fixture;
+            switch (Subject.Params.ROI)
+            {
+                case HRectangle2 roi:
+                    cmbTypeRoi.Text = RoiType.Rectangle2.ToString();
+                    inputImageHSmartWindowControl.oRoi = new HRectangle2(roi.X + fixture.X, roi.Y + fixture.Y, roi.Phi + fixture.Phi, roi.Width, roi.Height);
+                    break;
+                case HCircle roi:
+                    cmbTypeRoi.Text = RoiType.Circle.ToString();
+                    inputImageHSmartWindowControl.oRoi = new HCircle(roi.X + fixture.X, roi.Y + fixture.Y, roi.Radius);
+                    break;
+                case HSegment roi:
+                    cmbTypeRoi.Text = RoiType.Segment.ToString();
+                    inputImageHSmartWindowControl.oRoi = new HSegment(roi.StartX + fixture.X, roi.StartY + fixture.Y, roi.EndX + fixture.X, roi.EndY + fixture.Y);
+                    break;
+                default:
+                    cmbTypeRoi.Text = RoiType.None.ToString();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 创建模板页的缩放、分数和角度写入搜索用的输入;ROI 减去跟随的位置后保存,与找线工具相同
+        /// </summary>
+        public override void UpdataInputs()
+        {
+            // 不能解析的数字保留原来的值
+            Subject.Params.Inputs["ScaleRMin"] = double.TryParse(dtxtModelParam3.Text, out double value) ? value : Subject.Params.Inputs["ScaleRMin"];
+            Subject.Params.Inputs["ScaleRMax"] = double.TryParse(dtxtModelParam4.Text, out value) ? value : Subject.Params.Inputs["ScaleRMax"];
+            Subject.Params.Inputs["MinScore"] = double.TryParse(dtxtModelParam5.Text, out value) ? value : Subject.Params.Inputs["MinScore"];
+            Subject.Params.Inputs["AngleStart"] = double.TryParse(dtxtModelParam7.Text, out value) ? value : Subject.Params.Inputs["AngleStart"];
+            Subject.Params.Inputs["AngleExtent"] = double.TryParse(dtxtModelParam8.Text, out value) ? value : Subject.Params.Inputs["AngleExtent"];
+            Fixture fixture = Subject.Params.Fixture;
+            switch (inputImageHSmartWindowControl.oRoi)
+            {
+                case HRectangle2 roi:
+                    Subject.Params.ROI = new HRectangle2(roi.X - fixture.X, roi.Y - fixture.Y, roi.Phi - fixture.Phi, roi.Width, roi.Height);
+                    break;
+                case HCircle roi:
+                    Subject.Params.ROI = new HCircle(roi.X - fixture.X, roi.Y - fixture.Y, roi.Radius);
+                    break;
+                case HSegment roi:
+                    Subject.Params.ROI = new HSegment(roi.StartX - fixture.X, roi.StartY - fixture.Y, roi.EndX - fixture.X, roi.EndY - fixture.Y);
+                    break;
+                default:
+                    Subject.Params.ROI = new ROI();
+                    break;
+            }
         }
 
         /// <summary>
