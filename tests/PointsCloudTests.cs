@@ -1,5 +1,7 @@
 using HalconDotNet;
 using MyProcesses.Alogrithms;
+using OpenCvSharp;
+using System.IO;
 using Xunit;
 
 public class PointsCloudTests
@@ -31,5 +33,30 @@ public class PointsCloudTests
         var mismatched = Tool(cloud, "DeepImage", "PointsCloud");
         Assert.False(mismatched.Run());
         Assert.Equal("输入图片格式为HalconDotNet.HTuple,不是HObject深度图格式", mismatched.Msg);
+    }
+
+    [Fact]
+    public void DepthFilesKeepTheirValues()
+    {
+        string dir = TestHelpers.TempDir();
+        string png = Path.Combine(dir, "depth.png");
+        using (var depth = new Mat(2, 2, MatType.CV_16UC1))
+        {
+            depth.SetArray(new ushort[] { 1000, 0, 10700, 300 });
+            Cv2.ImWrite(png, depth);
+        }
+        HOperatorSet.ReadImage(out HObject image, png);
+        var toCloud = Tool(image, "DeepImage", "PointsCloud");
+        Assert.True(toCloud.Run(), toCloud.Msg);
+        HOperatorSet.GetObjectModel3dParams((HTuple)toCloud.OutputImage, "point_coord_z", out HTuple z);
+        Assert.Equal(new[] { 1000.0, 10700, 300 }, z.DArr);
+
+        HOperatorSet.GenObjectModel3dFromPoints(new HTuple(0.0, 1.0), new HTuple(0.0, 0.0), new HTuple(10700.5, -1.0), out HTuple cloud);
+        var toDepth = Tool(cloud, "PointsCloud", "DeepImage");
+        Assert.True(toDepth.Run(), toDepth.Msg);
+        string tif = Path.Combine(dir, "depth");
+        HOperatorSet.WriteImage((HObject)toDepth.OutputImage, "tiff", 0, tif);
+        HOperatorSet.ReadImage(out HObject back, tif + ".tif");
+        Assert.Equal(new[] { 10700.5f, -1 }, back.GetImagePart().Data);
     }
 }

@@ -1,11 +1,14 @@
 // Stand-in for HalconDotNet's HOperatorSet: the operators the project calls, computed from their
-// inputs. Images are read and written through System.Drawing. A 3D object model is a handle
-// (ObjectModel3D) holding x y z points; its om3 file is this stand-in's own plain text: a first
-// line starting with '#', then one "x y z" line per point.
+// inputs. Pictures are read and written through System.Drawing; depth images go through
+// OpenCvSharp, which keeps their values: a 16-bit image reads as 0..65535, a one-channel float
+// TIFF as a real image, and a one-channel real image is written to "tiff" as a float TIFF.
+// A 3D object model is a handle (ObjectModel3D) holding x y z points; its om3 file is this
+// stand-in's own plain text: a first line starting with '#', then one "x y z" line per point.
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
+using OpenCvSharp;
 
 namespace HalconDotNet
 {
@@ -46,6 +49,17 @@ namespace HalconDotNet
         {
             try
             {
+                using (Mat depth = Cv2.ImRead(fileName.S, ImreadModes.Unchanged))
+                using (var values = new Mat())
+                {
+                    if (depth.Type() == MatType.CV_16UC1 || depth.Type() == MatType.CV_32FC1)
+                    {
+                        depth.ConvertTo(values, MatType.CV_32FC1);
+                        values.GetArray(out float[] data);
+                        image = HObject.CreateImage(new HImagePart(depth.Width, depth.Height, 1, depth.Type() == MatType.CV_32FC1, data));
+                        return;
+                    }
+                }
                 using (var bitmap = new Bitmap(fileName.S))
                 {
                     image = HObject.CreateImage(HImagePart.FromBitmap(bitmap));
@@ -58,7 +72,8 @@ namespace HalconDotNet
         }
 
         /// <summary>
-        /// Real images are clamped to 0..255. The extension of the format is added when the file
+        /// A real image with one channel goes to "tiff" as a float TIFF; other real images are
+        /// clamped to 0..255. The extension of the format is added when the file
         /// name has none.
         /// </summary>
         public static void WriteImage(HObject image, HTuple format, HTuple fillColor, HTuple fileName)
@@ -75,6 +90,15 @@ namespace HalconDotNet
                 path += "." + (type == "jpeg" ? "jpg" : type == "tiff" ? "tif" : type);
             }
             HImagePart part = Image(image);
+            if (part.IsReal && part.Channels == 1 && formats[type] == ImageFormat.Tiff)
+            {
+                using (var values = new Mat(part.Height, part.Width, MatType.CV_32FC1))
+                {
+                    values.SetArray(part.Data);
+                    Cv2.ImWrite(path, values);
+                }
+                return;
+            }
             var clamped = new HImagePart(part.Width, part.Height, part.Channels, false,
                 part.Data.Select(v => v < 0 ? 0 : v > 255 ? 255 : v).ToArray());
             using (Bitmap bitmap = clamped.ToBitmap())
