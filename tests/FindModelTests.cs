@@ -106,6 +106,7 @@ public class FindModelTests
             Assert.Equal(0.9, tool.Params.Inputs["MinScore"]);
             Assert.True(tool.Run(), tool.Msg);
             Assert.Equal(1, tool.Params.Outputs["Count"]);
+            Assert.Equal(300, ((List<double>)tool.Params.Outputs["CenterX"])[0], 0);
         }
         finally
         {

@@ -66,14 +66,14 @@ public class IntersectionAndFixtureTests
         object cropped = null;
         Assert.True(tool.ReduceDomainImage(image, ref cropped));
         var mat = Assert.IsType<Mat>(cropped);
-        Assert.Equal(11, mat.Width);
-        Assert.Equal(255, mat.At<byte>(5, 5));
+        Assert.Equal(new byte[] { 255, 0 }, new[] { mat.At<byte>(60, 120), mat.At<byte>(60, 130) });
 
         // Running again moves the fixture the other tool already holds.
         fixtureTool.Params.Inputs["Column"] = 110.0;
         Assert.True(fixtureTool.Run(), fixtureTool.Msg);
         Assert.True(tool.ReduceDomainImage(image, ref cropped));
-        Assert.Equal(200, ((Mat)cropped).At<byte>(5, 5));
+        mat = (Mat)cropped;
+        Assert.Equal(new byte[] { 0, 200 }, new[] { mat.At<byte>(60, 120), mat.At<byte>(60, 130) });
 
         fixtureTool.Params.Inputs["Name"] = "";
         Assert.False(fixtureTool.Run());

@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Point = OpenCvSharp.Point;
 
 namespace MyProcesses.Alogrithms
 {
@@ -139,7 +140,8 @@ namespace MyProcesses.Alogrithms
         }
 
         /// <summary>
-        /// 把图像裁剪到 ROI(加上跟随的偏移)的外接矩形;HObject、Mat、Bitmap 返回同一类型。
+        /// 把图像的定义域缩小到 ROI(加上跟随的偏移),图像大小和坐标不变,结果可以画在输入图像上;
+        /// HObject、Mat、Bitmap 返回同一类型,Mat 和 Bitmap 没有定义域,ROI 外的像素置 0。
         /// 没有ROI、空ROI或线段、点不裁剪
         /// </summary>
         public bool ReduceDomainImage(object inputImage, ref object outputImage)
@@ -154,24 +156,32 @@ namespace MyProcesses.Alogrithms
                         HOperatorSet.GenRectangle2(out region, r.Y + fixture.Y, r.X + fixture.X, r.Phi + fixture.Phi, r.SemiLength1, r.SemiLength2);
                         break;
                     case HCircle c:
-                        HOperatorSet.GenRectangle2(out region, c.Y + fixture.Y, c.X + fixture.X, 0, c.Radius, c.Radius);
+                        double[] angles = Enumerable.Range(0, 64).Select(i => i * Math.PI / 32).ToArray();
+                        HOperatorSet.GenContourPolygonXld(out region, angles.Select(a => c.Y + fixture.Y + c.Radius * Math.Sin(a)).ToArray(), angles.Select(a => c.X + fixture.X + c.Radius * Math.Cos(a)).ToArray());
                         break;
                     default:
                         outputImage = inputImage;
                         return inputImage != null;
                 }
                 HOperatorSet.ReduceDomain(ToHObject(inputImage), region, out HObject reduced);
-                HOperatorSet.CropDomain(reduced, out HObject cropped);
-                outputImage = cropped;
-                if (inputImage is Mat)
+                outputImage = reduced;
+                if (inputImage is Mat || inputImage is Bitmap)
                 {
-                    HObject2Mat(cropped, out Mat croppedMat);
-                    outputImage = croppedMat;
+                    HObject2Mat(reduced, out Mat image);
+                    var masked = new Mat(image.Size(), image.Type(), Scalar.All(0));
+                    using (var mask = new Mat(image.Size(), MatType.CV_8UC1, Scalar.All(0)))
+                    {
+                        HGeometryPart domain = region.GetGeometryParts()[0];
+                        Cv2.FillPoly(mask, new[] { domain.Cols.Select((column, i) => new Point(column, domain.Rows[i])) }, Scalar.All(255));
+                        image.CopyTo(masked, mask);
+                    }
+                    outputImage = masked;
                 }
-                else if (inputImage is Bitmap)
+                if (inputImage is Bitmap)
                 {
-                    HObject2Bitmap(cropped, out Bitmap croppedBitmap);
-                    outputImage = croppedBitmap;
+                    Mat2HObject((Mat)outputImage, out HObject maskedImage);
+                    HObject2Bitmap(maskedImage, out Bitmap bitmap);
+                    outputImage = bitmap;
                 }
                 return true;
             }
