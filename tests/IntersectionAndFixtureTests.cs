@@ -63,16 +63,16 @@ public class IntersectionAndFixtureTests
         var tool = new TestTool();
         tool.Params.ROI = new HRectangle2(20, 10, 0, 5, 5);
         tool.Params.Fixture = IProcess.dicFixtures["定位"];
-        object cropped = null;
-        Assert.True(tool.ReduceDomainImage(image, ref cropped));
-        var mat = Assert.IsType<Mat>(cropped);
+        object reduced = null;
+        Assert.True(tool.ReduceDomainImage(image, ref reduced));
+        var mat = Assert.IsType<Mat>(reduced);
         Assert.Equal(new byte[] { 255, 0 }, new[] { mat.At<byte>(60, 120), mat.At<byte>(60, 130) });
 
         // Running again moves the fixture the other tool already holds.
         fixtureTool.Params.Inputs["Column"] = 110.0;
         Assert.True(fixtureTool.Run(), fixtureTool.Msg);
-        Assert.True(tool.ReduceDomainImage(image, ref cropped));
-        mat = (Mat)cropped;
+        Assert.True(tool.ReduceDomainImage(image, ref reduced));
+        mat = (Mat)reduced;
         Assert.Equal(new byte[] { 0, 200 }, new[] { mat.At<byte>(60, 120), mat.At<byte>(60, 130) });
 
         fixtureTool.Params.Inputs["Name"] = "";
