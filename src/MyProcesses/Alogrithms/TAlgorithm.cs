@@ -163,20 +163,25 @@ namespace MyProcesses.Alogrithms
                         outputImage = inputImage;
                         return inputImage != null;
                 }
-                HOperatorSet.ReduceDomain(ToHObject(inputImage), region, out HObject reduced);
-                outputImage = reduced;
-                if (inputImage is Mat || inputImage is Bitmap)
+                if (!(inputImage is Mat || inputImage is Bitmap))
                 {
-                    HObject2Mat(reduced, out Mat image);
-                    var masked = new Mat(image.Size(), image.Type(), Scalar.All(0));
-                    using (var mask = new Mat(image.Size(), MatType.CV_8UC1, Scalar.All(0)))
-                    {
-                        HGeometryPart domain = region.GetGeometryParts()[0];
-                        Cv2.FillPoly(mask, new[] { domain.Cols.Select((column, i) => new Point(column, domain.Rows[i])) }, Scalar.All(255));
-                        image.CopyTo(masked, mask);
-                    }
-                    outputImage = masked;
+                    HOperatorSet.ReduceDomain(ToHObject(inputImage), region, out HObject reduced);
+                    outputImage = reduced;
+                    return true;
                 }
+                Mat image = inputImage as Mat;
+                if (image == null)
+                {
+                    HObject2Mat(ToHObject(inputImage), out image);
+                }
+                var masked = new Mat(image.Size(), image.Type(), Scalar.All(0));
+                using (var mask = new Mat(image.Size(), MatType.CV_8UC1, Scalar.All(0)))
+                {
+                    HGeometryPart domain = region.GetGeometryParts()[0];
+                    Cv2.FillPoly(mask, new[] { domain.Cols.Select((column, i) => new Point(column, domain.Rows[i])) }, Scalar.All(255));
+                    image.CopyTo(masked, mask);
+                }
+                outputImage = masked;
                 if (inputImage is Bitmap)
                 {
                     Mat2HObject((Mat)outputImage, out HObject maskedImage);
