@@ -22,8 +22,8 @@ public class CommunicatorsTests
         {
             Assert.True(server.Connect(), server.Msg);
             Assert.True(client.Connect(), client.Msg);
-            // The client's heartbeat "\0" may arrive first.
-            Assert.True(TestHelpers.WaitUntil(() => serverReceived.Contains("\0")));
+            // The client's heartbeat "\0" may arrive first, after or with the UTF-8 BOM of its writer.
+            Assert.True(TestHelpers.WaitUntil(() => serverReceived.Any(m => m.Contains("\0"))));
             server.ClearMessage();
 
             Assert.True(client.SendMessage("from client"));

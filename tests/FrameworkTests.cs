@@ -62,7 +62,8 @@ public class FrameworkTests
         {
             Assert.True(server.Connect());
             Assert.True(client.Connect());
-            Assert.True(TestHelpers.WaitUntil(() => server.strReceiveMsg == "\0"));
+            // The heartbeat "\0" follows the UTF-8 BOM of the client's writer, in one read or after it.
+            Assert.True(TestHelpers.WaitUntil(() => server.strReceiveMsg.Contains("\0")));
             server.ClearMessage();
 
             var sender = new CommunicatorConfig(dic);

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 // WinForms under Mono wants one test at a time.
@@ -10,6 +11,16 @@ using Xunit;
 
 internal static class TestHelpers
 {
+    /// <summary>
+    /// Runs MyProcesses' module initializer, which loads OpenCvSharpExtern as the program does, before
+    /// a test can make a Mat ahead of any MyProcesses type.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void LoadNativeLibrariesAsTheProgramDoes()
+    {
+        RuntimeHelpers.RunModuleConstructor(typeof(MyProcesses.MainForm).Module.ModuleHandle);
+    }
+
     public static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);

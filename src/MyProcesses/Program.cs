@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace MyProcesses
 {
@@ -22,5 +25,35 @@ namespace MyProcesses
             theme?.GetField("default_font", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(current, new Font("WenQuanYi Micro Hei", 9F));
             Application.Run(new MainForm());
         }
+
+        /// <summary>
+        /// libOpenCvSharpExtern.so 自带并导出 libpng、libjpeg、libtiff。Mono 加载它时(RTLD_GLOBAL)它的编解码调用会落到
+        /// libgdiplus 已加载的系统库上,两套混用会破坏堆;先让 libgdiplus 加载,再以 RTLD_DEEPBIND 加载它,它只用自己的。
+        /// 模块初始化在程序和测试用到 OpenCvSharp 之前执行
+        /// </summary>
+        [ModuleInitializer]
+        internal static void LoadOpenCvSharpExtern()
+        {
+            string path = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "libOpenCvSharpExtern.so");
+            if (Environment.OSVersion.Platform == PlatformID.Unix && File.Exists(path))
+            {
+                new Bitmap(1, 1).Dispose();
+                dlopen(path, 0x1 | 0x8); // RTLD_LAZY | RTLD_DEEPBIND
+            }
+        }
+
+        [DllImport("libdl.so.2")]
+        private static extern IntPtr dlopen(string fileName, int flags);
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// net48 没有这个特性;编译器按名称识别它(测试程序集也用它)
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }
