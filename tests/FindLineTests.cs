@@ -46,6 +46,24 @@ public class FindLineTests
         double angle = ((double)tool.Params.Outputs["Angle"] % 180 + 180) % 180;
         Assert.InRange(angle, 79, 81);
         Assert.True((int)tool.Params.Outputs["Count"] > 10);
+
+        // A bright dot 15 px left of the edge at x = 100, which 3 of 7 calipers meet in one row
+        // instead of the edge; 忽略点数 3 leaves those points out of the fitted line.
+        var spot = EdgeImage(90);
+        spot.Set(95, 85, (byte)255);
+        double[] Line(int ignored)
+        {
+            var spotTool = Tool(spot);
+            spotTool.Params.Inputs["卡尺数量"] = 7;
+            spotTool.Params.Inputs["忽略点数"] = ignored;
+            spotTool.Params.ROI = new HSegment(79, 100, 103, 100);
+            Assert.True(spotTool.Run(), spotTool.Msg);
+            return new[] { (double)spotTool.Params.Outputs["CenterX"], (double)spotTool.Params.Outputs["Angle"] };
+        }
+        double[] withSpot = Line(0), withoutSpot = Line(3);
+        Assert.True(withSpot[0] < 99.8 && Math.Abs(withSpot[1] + 90) > 1, $"{withSpot[0]} {withSpot[1]}");
+        Assert.Equal(100, withoutSpot[0], 1);
+        Assert.Equal(-90, withoutSpot[1], 1);
     }
 
     [Fact]

@@ -294,9 +294,10 @@ namespace MyProcesses.Alogrithms
         #endregion
         #region 找线
         /// <summary>
-        /// 拟合点的最佳直线(主方向),端点为第一个和最后一个点在直线上的投影;点数少于 2 或 activeNum 时输出为空
+        /// 拟合点的最佳直线(主方向),再去掉离直线最远的 ignoreNum 个点,用其余的点重新拟合;
+        /// 端点为留下的第一个和最后一个点在直线上的投影;点数少于 2 或 ignoreNum + 2 时输出为空
         /// </summary>
-        public static void pts_to_best_line(out HObject line, HTuple rows, HTuple cols, HTuple activeNum,
+        public static void pts_to_best_line(out HObject line, HTuple rows, HTuple cols, HTuple ignoreNum,
             out HTuple row1, out HTuple col1, out HTuple row2, out HTuple col2)
         {
             double[] r = rows.DArr, c = cols.DArr;
@@ -305,15 +306,30 @@ namespace MyProcesses.Alogrithms
             col1 = new HTuple();
             row2 = new HTuple();
             col2 = new HTuple();
-            if (r.Length < Math.Max(2, activeNum.I))
+            if (r.Length < Math.Max(2, ignoreNum.I + 2))
             {
                 return;
             }
-            double mr = r.Average(), mc = c.Average();
-            double srr = r.Sum(v => (v - mr) * (v - mr)), scc = c.Sum(v => (v - mc) * (v - mc));
-            double src = r.Select((v, i) => (v - mr) * (c[i] - mc)).Sum();
-            double theta = 0.5 * Math.Atan2(2 * src, scc - srr);
-            double dc = Math.Cos(theta), dr = Math.Sin(theta);
+            double mr = 0, mc = 0, dr = 0, dc = 0;
+            void Fit()
+            {
+                mr = r.Average();
+                mc = c.Average();
+                double srr = r.Sum(v => (v - mr) * (v - mr)), scc = c.Sum(v => (v - mc) * (v - mc));
+                double src = r.Select((v, i) => (v - mr) * (c[i] - mc)).Sum();
+                double theta = 0.5 * Math.Atan2(2 * src, scc - srr);
+                dc = Math.Cos(theta);
+                dr = Math.Sin(theta);
+            }
+            Fit();
+            if (ignoreNum.I > 0)
+            {
+                int[] kept = Enumerable.Range(0, r.Length).OrderBy(i => Math.Abs((c[i] - mc) * dr - (r[i] - mr) * dc))
+                    .Take(r.Length - ignoreNum.I).OrderBy(i => i).ToArray();
+                r = kept.Select(i => r[i]).ToArray();
+                c = kept.Select(i => c[i]).ToArray();
+                Fit();
+            }
             double t1 = (c[0] - mc) * dc + (r[0] - mr) * dr;
             double t2 = (c[c.Length - 1] - mc) * dc + (r[r.Length - 1] - mr) * dr;
             row1 = mr + t1 * dr;
