@@ -50,6 +50,12 @@ public class PointsCloudTests
         Assert.True(toCloud.Run(), toCloud.Msg);
         HOperatorSet.GetObjectModel3dParams((HTuple)toCloud.OutputImage, "point_coord_z", out HTuple z);
         Assert.Equal(new[] { 1000.0, 10700, 300 }, z.DArr);
+        var copy = Tool(image, "DeepImage", "DeepImage");
+        Assert.True(copy.Run(), copy.Msg);
+        string copied = Path.Combine(dir, "copied");
+        HOperatorSet.WriteImage((HObject)copy.OutputImage, "tiff", 0, copied);
+        HOperatorSet.ReadImage(out HObject copiedBack, copied + ".tif");
+        Assert.Equal(new float[] { 1000, 0, 10700, 300 }, copiedBack.GetImagePart().Data);
 
         HOperatorSet.GenObjectModel3dFromPoints(new HTuple(0.0, 1.0), new HTuple(0.0, 0.0), new HTuple(10700.5, -1.0), out HTuple cloud);
         var toDepth = Tool(cloud, "PointsCloud", "DeepImage");

@@ -1,7 +1,7 @@
 // Stand-in for HalconDotNet's HOperatorSet: the operators the project calls, computed from their
 // inputs. Pictures are read and written through System.Drawing; depth images go through
-// OpenCvSharp, which keeps their values: a 16-bit image reads as 0..65535, a one-channel float
-// TIFF as a real image, and a one-channel real image is written to "tiff" as a float TIFF.
+// OpenCvSharp, which keeps their values: a 16-bit image or a one-channel float TIFF reads as a
+// real image, and a one-channel real image is written to "tiff" as a float TIFF.
 // A 3D object model is a handle (ObjectModel3D) holding x y z points; its om3 file is this
 // stand-in's own plain text: a first line starting with '#', then one "x y z" line per point.
 using System.Collections.Generic;
@@ -56,7 +56,7 @@ namespace HalconDotNet
                     {
                         depth.ConvertTo(values, MatType.CV_32FC1);
                         values.GetArray(out float[] data);
-                        image = HObject.CreateImage(new HImagePart(depth.Width, depth.Height, 1, depth.Type() == MatType.CV_32FC1, data));
+                        image = HObject.CreateImage(new HImagePart(depth.Width, depth.Height, 1, true, data));
                         return;
                     }
                 }
