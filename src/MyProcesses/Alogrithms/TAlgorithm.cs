@@ -310,25 +310,17 @@ namespace MyProcesses.Alogrithms
             {
                 return;
             }
-            double mr = 0, mc = 0, dr = 0, dc = 0;
-            void Fit()
-            {
-                mr = r.Average();
-                mc = c.Average();
-                double srr = r.Sum(v => (v - mr) * (v - mr)), scc = c.Sum(v => (v - mc) * (v - mc));
-                double src = r.Select((v, i) => (v - mr) * (c[i] - mc)).Sum();
-                double theta = 0.5 * Math.Atan2(2 * src, scc - srr);
-                dc = Math.Cos(theta);
-                dr = Math.Sin(theta);
-            }
-            Fit();
+            double mr = r.Average(), mc = c.Average();
+            double srr = r.Sum(v => (v - mr) * (v - mr)), scc = c.Sum(v => (v - mc) * (v - mc));
+            double src = r.Select((v, i) => (v - mr) * (c[i] - mc)).Sum();
+            double theta = 0.5 * Math.Atan2(2 * src, scc - srr);
+            double dc = Math.Cos(theta), dr = Math.Sin(theta);
             if (ignoreNum.I > 0)
             {
                 int[] kept = Enumerable.Range(0, r.Length).OrderBy(i => Math.Abs((c[i] - mc) * dr - (r[i] - mr) * dc))
                     .Take(r.Length - ignoreNum.I).OrderBy(i => i).ToArray();
-                r = kept.Select(i => r[i]).ToArray();
-                c = kept.Select(i => c[i]).ToArray();
-                Fit();
+                pts_to_best_line(out line, kept.Select(i => r[i]).ToArray(), kept.Select(i => c[i]).ToArray(), 0, out row1, out col1, out row2, out col2);
+                return;
             }
             double t1 = (c[0] - mc) * dc + (r[0] - mr) * dr;
             double t2 = (c[c.Length - 1] - mc) * dc + (r[r.Length - 1] - mr) * dr;
