@@ -1,6 +1,8 @@
 using MyCommunicators;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
@@ -39,6 +41,77 @@ public class CommunicatorsTests
         {
             client.Dispose();
             server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Shows bHeart, which only the read loop changes here: the heartbeat thread does nothing.
+    /// </summary>
+    private class HeartbeatProbe : TCPClient
+    {
+        public bool Heart => bHeart;
+
+        public override void SendHeartbeat()
+        {
+        }
+    }
+
+    [Fact]
+    public void TcpServerKeepsEachClientsMessageAndClosesAClientThatLeaves()
+    {
+        int port = TestHelpers.FreePort();
+        var server = new TCPServer("服务器");
+        server.CommunicatorConnections["端口"] = port.ToString();
+        var raised = new ConcurrentQueue<string>();
+        // A slow handler for the first message: the second client's message arrives meanwhile.
+        server.TriggerRunMessageReceived += (name, m) => { if (m == "first") Thread.Sleep(500); };
+        server.MessageReceived += m => raised.Enqueue(m);
+        var first = new TcpClient();
+        var second = new TcpClient();
+        try
+        {
+            Assert.True(server.Connect(), server.Msg);
+            first.Connect(IPAddress.Loopback, port);
+            second.Connect(IPAddress.Loopback, port);
+            first.GetStream().Write(Encoding.UTF8.GetBytes("first"), 0, 5);
+            Thread.Sleep(100);
+            second.GetStream().Write(Encoding.UTF8.GetBytes("second"), 0, 6);
+            Assert.True(TestHelpers.WaitUntil(() => raised.Count == 2));
+            Assert.Equal(new[] { "second", "first" }, raised.ToArray());
+
+            // A client that stops sending is closed by the server.
+            first.Client.Shutdown(SocketShutdown.Send);
+            first.GetStream().ReadTimeout = 5000;
+            var buffer = new byte[16];
+            while (first.GetStream().Read(buffer, 0, buffer.Length) > 0)
+            {
+            }
+        }
+        finally
+        {
+            first.Close();
+            second.Close();
+            server.Dispose();
+        }
+    }
+
+    [Fact]
+    public void TcpClientSeesTheServerCloseTheConnection()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var client = new HeartbeatProbe();
+        client.CommunicatorConnections["端口"] = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+        try
+        {
+            Assert.True(client.Connect(), client.Msg);
+            listener.AcceptTcpClient().Close();
+            Assert.True(TestHelpers.WaitUntil(() => !client.Heart));
+        }
+        finally
+        {
+            client.Dispose();
+            listener.Stop();
         }
     }
 

@@ -115,12 +115,12 @@ namespace MyCommunicators
                 // deletion below.
                 try
                 {
-                    MessageReceived?.Invoke(strReceiveMsg);
+                    MessageReceived?.Invoke(firstLine);
                 }
                 catch { }
                 try
                 {
-                    TriggerRunMessageReceived?.Invoke(CommunicatorName, strReceiveMsg);
+                    TriggerRunMessageReceived?.Invoke(CommunicatorName, firstLine);
                 }
                 catch
                 {
@@ -134,8 +134,15 @@ namespace MyCommunicators
             finally
             {
                 // Deleted even when reading failed, so the next trigger arrives as a fresh Created
-                // event.
-                File.Delete(filePath); // 读取后删除文件
+                // event. A file still held by its writer fails here too and is reported in Msg.
+                try
+                {
+                    File.Delete(filePath); // 读取后删除文件
+                }
+                catch (Exception ex)
+                {
+                    Msg = $"本地监控处理文件时发生异常: {ex.Message}";
+                }
             }
         }
 
@@ -164,7 +171,7 @@ namespace MyCommunicators
                 {
                     File.Delete(returnFilePath);
                 }
-                var fileStream = new FileStream(returnFilePath, FileMode.Create);
+                using var fileStream = new FileStream(returnFilePath, FileMode.Create);
 
                 // 将字符串转换为字节数组
                 byte[] bytes = System.Text.Encoding.Default.GetBytes(message);

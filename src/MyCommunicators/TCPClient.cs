@@ -50,7 +50,8 @@ namespace MyCommunicators
                 heartbeatThread = new Thread(SendHeartbeat);
                 heartbeatThread.IsBackground = true; // 设置为后台线程
                 heartbeatThread.Start();
-                _ = Task.Run(HandleServerComm); // 启动异步处理服务器通信
+                NetworkStream stream = _networkStream;
+                _ = Task.Run(() => HandleServerComm(stream)); // 启动异步处理服务器通信
                 return true; // 连接成功
             }
             catch (Exception ex)
@@ -72,6 +73,7 @@ namespace MyCommunicators
                     _networkStream.Close();
                     _tcpClient.Close();
                 }
+                _tcpClient.Close(); // 连接已断开时也释放旧连接
                 _tcpClient = new TcpClient(); // 重新初始化 TcpClient 实例以便重新连接
                 return true;
             }
@@ -84,9 +86,15 @@ namespace MyCommunicators
 
 
 
-        private async Task HandleServerComm()
+        /// <summary>
+        /// Reads the stream of one connection; a later Connect's stream gets its own loop, and this
+        /// one ends.
+        /// </summary>
+        private async Task HandleServerComm(NetworkStream stream)
         {
-            while (bConnected)
+            // Keeps a character split between two reads whole.
+            Decoder decoder = Encoding.UTF8.GetDecoder();
+            while (bConnected && stream == _networkStream)
             {
                 try
                 {
@@ -95,10 +103,17 @@ namespace MyCommunicators
                     // Blocks until data arrives. Each read of up to 1024 bytes is decoded and
                     // raised on its own, so callers get chunks as TCP delivers them, not framed
                     // messages.
-                    int readbytes = _networkStream.Read(returnBytes, 0, returnBytes.Length);
+                    int readbytes = stream.Read(returnBytes, 0, returnBytes.Length);
+                    if (readbytes == 0)
+                    {
+                        // The server closed the connection: the heartbeat thread reconnects.
+                        this.bHeart = false;
+                        break;
+                    }
                     if (readbytes > 0)
                     {
-                        var result = Encoding.UTF8.GetString(returnBytes, 0, readbytes);
+                        char[] chars = new char[readbytes];
+                        var result = new string(chars, 0, decoder.GetChars(returnBytes, 0, readbytes, chars, 0));
                         if (result != null)
                         {
                             strReceiveMsg = result;
@@ -121,9 +136,12 @@ namespace MyCommunicators
                 }
                 catch (Exception ex)
                 {
-                    // Any read failure clears bHeart, so the heartbeat thread reconnects on its
-                    // next round.
-                    this.bHeart = false;
+                    // A read failure on the current connection clears bHeart, so the heartbeat
+                    // thread reconnects on its next round.
+                    if (stream == _networkStream)
+                    {
+                        this.bHeart = false;
+                    }
                 }
             }
         }

@@ -14,8 +14,8 @@ namespace MyCommunicators
         Task? _tcpListenerTask = null;
         CancellationTokenSource ctsListener = new CancellationTokenSource();
         /// <summary>
-        /// Shared by the accept loop, the per-client tasks and SendMessage; adds and removes lock
-        /// on the list itself.
+        /// Shared by the accept loop, the per-client tasks and SendMessage; adds, removes and the
+        /// copies that the senders loop over lock on the list itself.
         /// </summary>
         private List<TcpClient> _clients = new List<TcpClient>(); // 存储连接的客户端
 
@@ -132,10 +132,12 @@ namespace MyCommunicators
         {
             if (obj is null) return;
             if (!(obj is TcpClient)) return;
+            TcpClient tcpClient = (TcpClient)obj;
             try
             {
-                TcpClient tcpClient = (TcpClient)obj;
                 NetworkStream stm = tcpClient.GetStream();
+                // Each client's own decoder keeps a character split between two reads whole.
+                Decoder decoder = Encoding.UTF8.GetDecoder();
                 // One read of up to 1024 bytes is one relayed message. A read of 0 means the peer
                 // closed, and the loop ends.
                 while (bConnected)
@@ -146,17 +148,20 @@ namespace MyCommunicators
                     {
                         break;
                     }
-                    strReceiveMsg = Encoding.UTF8.GetString(returnBytes, 0, readbytes);
+                    char[] chars = new char[readbytes];
+                    // Kept in a local as well: another client's handler may overwrite strReceiveMsg.
+                    string receiveMsg = new string(chars, 0, decoder.GetChars(returnBytes, 0, readbytes, chars, 0));
+                    strReceiveMsg = receiveMsg;
 
-                    // 将 strReceiveMsg 发送给所有其他客户端
+                    // 将 receiveMsg 发送给所有其他客户端
                     List<TcpClient> disconnectedClients = new List<TcpClient>();
-                    foreach (var client in _clients)
+                    foreach (var client in ClientsSnapshot())
                     {
                         if (isMultiBroadcast && client != tcpClient) // 避免发送给自己
                         {
                             try
                             {
-                                SendMessageToClient(client, strReceiveMsg); // 发送数据给客户端
+                                SendMessageToClient(client, receiveMsg); // 发送数据给客户端
 
                             }
                             catch (Exception sendEx)
@@ -177,14 +182,14 @@ namespace MyCommunicators
                     {
                         // Runs after the relay, so other clients get the data even if a handler is
                         // slow.
-                        TriggerRunMessageReceived?.Invoke(CommunicatorName, strReceiveMsg);
+                        TriggerRunMessageReceived?.Invoke(CommunicatorName, receiveMsg);
                     }
                     catch
                     {
                     }
                     try
                     {
-                        MessageReceived?.Invoke(strReceiveMsg);
+                        MessageReceived?.Invoke(receiveMsg);
                     }
                     catch
                     {
@@ -194,6 +199,27 @@ namespace MyCommunicators
             catch
             {
 
+            }
+            finally
+            {
+                // The client left or failed: it is closed and no longer relayed to.
+                lock (_clients)
+                {
+                    _clients.Remove(tcpClient);
+                }
+                tcpClient.Close();
+            }
+        }
+
+        /// <summary>
+        /// A copy taken under the lock, so a client added or removed meanwhile cannot break the loop
+        /// that sends.
+        /// </summary>
+        private List<TcpClient> ClientsSnapshot()
+        {
+            lock (_clients)
+            {
+                return new List<TcpClient>(_clients);
             }
         }
 
@@ -217,7 +243,7 @@ namespace MyCommunicators
             }
             //不管有没有连接 都发送信号
             List<TcpClient> disconnectedClients = new List<TcpClient>();
-            foreach (var client in _clients)
+            foreach (var client in ClientsSnapshot())
             {
                 // 向连接的客户端发送信号
                 try
