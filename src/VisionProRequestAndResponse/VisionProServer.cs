@@ -156,7 +156,11 @@ namespace VisionProRequestAndResponse
                 }
                 catch (Exception ex)
                 {
-                    Disconnect(clientName);
+                    // Disconnect sends Close on this pipe; when that fails too, Disconnect removes it.
+                    if (request.RunType != RunType.Close)
+                    {
+                        Disconnect(clientName);
+                    }
                     return new Response
                     {
                         ClientName = clientName,
