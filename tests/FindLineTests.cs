@@ -8,10 +8,10 @@ using Xunit;
 public class FindLineTests
 {
     /// <summary>
-    /// Dark image, bright right of the line through (100, 100) at the given angle, with a ramp one
-    /// pixel wide across the line, so that the edge lies on the line.
+    /// Dark image, bright right of the line through (100, 100) at the given angle, with a ramp
+    /// (one pixel wide unless given) across the line, so that the edge lies on the line.
     /// </summary>
-    private static Mat EdgeImage(double angleDegrees)
+    private static Mat EdgeImage(double angleDegrees, double ramp = 1)
     {
         var image = new Mat(200, 200, MatType.CV_8UC1);
         double a = angleDegrees * Math.PI / 180;
@@ -20,7 +20,7 @@ public class FindLineTests
             for (int c = 0; c < 200; c++)
             {
                 double distance = (c - 100) * Math.Sin(a) + (r - 100) * Math.Cos(a);
-                image.Set(r, c, (byte)(50 + 150 * Math.Min(1, Math.Max(0, 0.5 + distance))));
+                image.Set(r, c, (byte)(50 + 150 * Math.Min(1, Math.Max(0, 0.5 + distance / ramp))));
             }
         }
         return image;
@@ -32,7 +32,8 @@ public class FindLineTests
         tool.Params.Inputs["卡尺数量"] = 1;
         tool.Params.Inputs["极性"] = polarity;
         tool.Params.Inputs["边缘位置"] = position;
-        tool.Params.ROI = new HSegment(50, 100, 150, 100);
+        // Drawn along the edge at x = 100, from the top down.
+        tool.Params.ROI = new HSegment(100, 50, 100, 150);
         return tool;
     }
 
@@ -47,16 +48,19 @@ public class FindLineTests
         Assert.InRange(angle, 79, 81);
         Assert.True((int)tool.Params.Outputs["Count"] > 10);
 
-        // A bright dot 15 px left of the edge at x = 100, which 3 of 7 calipers meet in one row
-        // instead of the edge; 忽略点数 3 leaves those points out of the fitted line.
+        // A bright streak 12 px left of the edge at x = 100, which the last of 7 calipers meets in
+        // 3 rows instead of the edge; 忽略点数 3 leaves those points out of the fitted line.
         var spot = EdgeImage(90);
-        spot.Set(95, 85, (byte)255);
+        for (int row = 131; row <= 133; row++)
+        {
+            spot.Set(row, 88, (byte)255);
+        }
         double[] Line(int ignored)
         {
             var spotTool = Tool(spot);
             spotTool.Params.Inputs["卡尺数量"] = 7;
             spotTool.Params.Inputs["忽略点数"] = ignored;
-            spotTool.Params.ROI = new HSegment(79, 100, 103, 100);
+            spotTool.Params.ROI = new HSegment(100, 60, 100, 140);
             Assert.True(spotTool.Run(), spotTool.Msg);
             return new[] { (double)spotTool.Params.Outputs["CenterX"], (double)spotTool.Params.Outputs["Angle"] };
         }
@@ -69,8 +73,9 @@ public class FindLineTests
     [Fact]
     public void PolarityAndPositionChooseTheEdge()
     {
-        // A bright stripe from x = 98 to x = 102: the calipers' profiles run from larger to
-        // smaller x, so they meet a rising edge near 102 first and a falling edge near 98 last.
+        // A bright stripe from x = 98 to x = 102: the calipers' profiles run across the segment
+        // from larger to smaller x, so they meet a rising edge near 102 first and a falling edge
+        // near 98 last.
         var stripe = new Mat(200, 200, MatType.CV_8UC1, Scalar.All(50));
         Cv2.Rectangle(stripe, new Rect(98, 0, 5, 200), Scalar.All(200), -1);
         double CenterX(string polarity, string position)
@@ -84,6 +89,12 @@ public class FindLineTests
         Assert.InRange(CenterX("Ignore", "First"), 101.5, 103.5);
         Assert.InRange(CenterX("Ignore", "Last"), 96.5, 98.5);
 
+        // A soft edge, a ramp 8 px wide: where the profile first rises, the gradient has no peak
+        // to refine, and the point stays where it is.
+        var soft = Tool(EdgeImage(90, 8), "Ignore", "First");
+        Assert.True(soft.Run(), soft.Msg);
+        Assert.InRange((double)soft.Params.Outputs["CenterX"], 96, 104);
+
         // Dark left, bright right: only a falling edge along the profiles.
         var rising = Tool(EdgeImage(90), "Positive");
         Assert.False(rising.Run());
@@ -94,7 +105,7 @@ public class FindLineTests
     public void FixtureShiftsTheSearchSegment()
     {
         var tool = Tool(EdgeImage(90));
-        tool.Params.ROI = new HSegment(20, 100, 120, 100);
+        tool.Params.ROI = new HSegment(70, 50, 70, 150);
         Assert.False(tool.Run());
         tool.Params.Fixture = new Fixture(30, 0, 0, "找线跟随");
         Assert.True(tool.Run(), tool.Msg);

@@ -42,6 +42,21 @@ public class FindModelTests
         Assert.Equal(1, tool.Params.Outputs["Count"]);
         Assert.Equal(100, ((List<double>)tool.Params.Outputs["CenterX"])[0], 0);
         Assert.Equal(80, ((List<double>)tool.Params.Outputs["CenterY"])[0], 0);
+        Assert.True(((List<double>)tool.Params.Outputs["Score"])[0] > 0.99);
+
+        // Two copies at the same pose are two matches.
+        var twice = new Mat(200, 400, MatType.CV_8UC1, Scalar.All(0));
+        PatternImage().CopyTo(new Mat(twice, new Rect(0, 0, 200, 200)));
+        PatternImage().CopyTo(new Mat(twice, new Rect(200, 0, 200, 200)));
+        tool.InputImage = twice;
+        Assert.True(tool.Run(), tool.Msg);
+        Assert.Equal(2, tool.Params.Outputs["Count"]);
+
+        // The image is as wide as the template: angles whose rotated template does not fit are
+        // left out.
+        tool.InputImage = new Mat(PatternImage(), new Rect(70, 45, 60, 70)).Clone();
+        Assert.True(tool.Run(), tool.Msg);
+        Assert.Equal(1, tool.Params.Outputs["Count"]);
 
         var rotated = new Mat();
         Cv2.WarpAffine(PatternImage(), rotated, Cv2.GetRotationMatrix2D(new Point2f(100, 80), 3, 1), new Size(200, 200));

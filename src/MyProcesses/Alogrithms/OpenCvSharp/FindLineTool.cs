@@ -286,6 +286,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 }
                 else
                 {
+                    grayImage.Dispose();
                     grayImage = regionImage.Clone();
                 }
 
@@ -306,6 +307,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
 
                 // 过滤无效点
                 edgePoints = FilterValidPoints(edgePoints);
+                grayImage.Dispose();
 
             }
             catch (Exception ex)
@@ -337,8 +339,9 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
 
             // 计算法向量（垂直于主线）
             double normalDx = -unitDy;
-            // The normal is the direction rotated 90°. Calipers run across the drawn segment, and
-            // their own profiles then run along it.
+            // The normal is the direction rotated 90°. Each caliper is 卡尺长度 across the drawn
+            // segment and 卡尺宽度 along it; its profiles run along the normal, so an edge lying
+            // along the segment is found.
             double normalDy = unitDx;
 
             // 在主线上均匀放置卡尺
@@ -349,21 +352,21 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 double centerX = startPoint.X + t * lineLength * unitDx;
                 double centerY = startPoint.Y + t * lineLength * unitDy;
 
-                // 卡尺两端点（垂直于主线）
+                // 卡尺沿主线的两端点(卡尺宽度),每处的灰度轮廓垂直于主线(卡尺长度)
                 Point caliperStart = new Point(
-                    (int)Math.Round(centerX - (caliperLength / 2.0) * normalDx),
-                    (int)Math.Round(centerY - (caliperLength / 2.0) * normalDy)
+                    (int)Math.Round(centerX - (caliperWidth / 2.0) * unitDx),
+                    (int)Math.Round(centerY - (caliperWidth / 2.0) * unitDy)
                 );
 
                 Point caliperEnd = new Point(
-                    (int)Math.Round(centerX + (caliperLength / 2.0) * normalDx),
-                    (int)Math.Round(centerY + (caliperLength / 2.0) * normalDy)
+                    (int)Math.Round(centerX + (caliperWidth / 2.0) * unitDx),
+                    (int)Math.Round(centerY + (caliperWidth / 2.0) * unitDy)
                 );
 
                 // 在卡尺范围内检测边缘
                 var caliperEdges = DetectEdgesAlongLine(
                     grayImage, caliperStart.X, caliperStart.Y, caliperEnd.X, caliperEnd.Y,
-                    caliperWidth, contrastThreshold, polarity, edgePosition);
+                    caliperLength, contrastThreshold, polarity, edgePosition);
 
                 edgePoints.AddRange(caliperEdges);
             }
@@ -573,8 +576,9 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             double y1 = Gradient(edgeIndex);
             double y2 = Gradient(edgeIndex + 1);
 
-            // 计算亚像素偏移
-            double subPixelOffset = (y0 - y2) / (2 * (y0 - 2 * y1 + y2));
+            // 计算亚像素偏移;梯度不变(线性渐变)时分母为 0,取峰值处本身
+            double denominator = 2 * (y0 - 2 * y1 + y2);
+            double subPixelOffset = denominator == 0 ? 0 : (y0 - y2) / denominator;
 
             // 计算原始图像坐标
             Point p0 = profilePoints[edgeIndex - 1];
@@ -635,7 +639,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             try
             {
                 // 使用OpenCvSharp的FitLine方法进行直线拟合
-                Mat lineParams = new Mat();
+                using Mat lineParams = new Mat();
 
                 using (var pointsInput = InputArray.Create(points))
                 {

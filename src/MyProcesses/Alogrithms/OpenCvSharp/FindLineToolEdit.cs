@@ -382,7 +382,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     {
                         // Converted in place; the message label is updated on the UI thread after
                         // this handler returns.
-                        global::OpenCvSharp.Cv2.CvtColor(image, image, ColorConversionCodes.RGB2GRAY);
+                        global::OpenCvSharp.Cv2.CvtColor(image, image, ColorConversionCodes.BGR2GRAY);
                         this.BeginInvoke(new Action(() =>
                         {
                             lblMsg.Text = "导入图片非灰度图,自动转换为灰度图";
@@ -432,6 +432,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                             HObject oImage;
                             TAlgorithm.Mat2HObject(InputImage as Mat, out oImage);
                             HOperatorSet.GetImageSize(oImage, out width, out height);
+                            oImage.Dispose();
                         }
 
                     }
@@ -518,12 +519,12 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     double rakeHight = Convert.ToDouble(dtxtCaliperHeight.Text);
                     double rakeWidth = Convert.ToDouble(dtxtCaliperWidth.Text);
                     // The preview works only with a segment ROI; with any other shape the cast
-                    // yields null and the preview is skipped by the catch. The fixture offset is
-                    // added to the displayed coordinates here.
-                    double row1 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).BeginRow + Subject.Params.Fixture.Row);
-                    double column1 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).BeginColumn + Subject.Params.Fixture.Column);
-                    double row2 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).EndRow + Subject.Params.Fixture.Row);
-                    double column2 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).EndColumn + Subject.Params.Fixture.Column);
+                    // yields null and the preview is skipped by the catch. The displayed ROI
+                    // already includes the fixture offset (LoadParas adds it).
+                    double row1 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).BeginRow);
+                    double column1 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).BeginColumn);
+                    double row2 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).EndRow);
+                    double column2 = Convert.ToDouble((inputImageHSmartWindowControl.oRoi as HSegment).EndColumn);
                     // Draws the caliper regions along the segment, rakeCount boxes of the given
                     // height and width, for preview only; the found rows and columns are not used.
                     TAlgorithm.GetRakeRegions(null, out HObject rakeRegionRec, rakeCount,

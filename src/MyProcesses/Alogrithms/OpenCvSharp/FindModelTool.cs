@@ -162,13 +162,14 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
 
 
                     List<RotatedRect> rotatedRects = new List<RotatedRect>();
+                    List<double> scoreList = new List<double>();
 
                     if (modelType == ModelType.灰度匹配)
                     {
-                        // The end angle is start + extent, and the range is half-open. With -5 and
-                        // 10 at step 5, the angles are -5 and 0.
+                        // The end angle is start + extent, and the range includes it. With -5 and
+                        // 10 at step 5, the angles are -5, 0 and 5.
                         rotatedRects = MultiAngleTemplateMatch(mat, this.ModelID.hoImage,
-                        angleStart, angleStart + angleExtend, angleExtend / greedness, scaleStepMin, scaleStepMax, scaleStep, minScore, maxOverlap);
+                        angleStart, angleStart + angleExtend, angleExtend / greedness, scaleStepMin, scaleStepMax, scaleStep, minScore, maxOverlap, scoreList);
                     }
 
                     else
@@ -180,7 +181,6 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     List<double> rowList = new List<double>();
                     List<double> colList = new List<double>();
                     List<double> angleList = new List<double>();
-                    List<double> scoreList = new List<double>();
                     for (int i = 0; i < rotatedRects.Count; i++)
                     {
                         colList.Add(rotatedRects[i].Center.X);
@@ -199,7 +199,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     Params.Outputs["CenterY"] = rowList;
                     Params.Outputs["Phi"] = angleList;
                     Params.Outputs["Score"] = scoreList;
-                    // Count is the number of matches; no scores are collected, so Score stays empty.
+                    // Count is the number of matches; Score holds each match's score.
                     Params.Outputs["Count"] = colList.Count;
                     try
                     {
@@ -267,10 +267,11 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         public static List<RotatedRect> MultiAngleTemplateMatch(Mat source, Mat template,
             double startAngle = 0, double endAngle = 360, double angleStep = 10,
             double scaleStart = 0.5, double scaleEnd = 2.0, double scaleStep = 0.1,
-            double threshold = 0.8, double NMS = 0.3)
+            double threshold = 0.8, double NMS = 0.3, List<double> scores = null)
         {
-            // Each scale and angle pair contributes at most one candidate, its best location.
-            // Repeated instances at the same pose are then reduced to one.
+            // Each scale and angle pair contributes every location above the threshold, one per
+            // template-sized area. Overlapping candidates are then reduced to one, and the score
+            // of each kept match goes to scores.
             List<MatchResult> allMatches = new List<MatchResult>();
 
             // 生成角度序列
@@ -291,22 +292,25 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 }
                 else
                 {
+                    scaledTemplate.Dispose();
                     scaledTemplate = template.Clone();
                 }
 
                 // 确保缩放后的模板不会大于源图像
                 if (scaledTemplate.Width > source.Width || scaledTemplate.Height > source.Height)
+                {
+                    scaledTemplate.Dispose();
                     continue;
+                }
 
                 // 多角度匹配
                 foreach (double angle in angles)
                 {
                     // The rotated template is enlarged to its bounding box with black fill, so it
-                    // can exceed the source. MatchTemplate then throws, and the exception surfaces
-                    // at the caller.
+                    // can exceed the source; that angle is skipped.
                     using (Mat rotatedTemplate = RotateImageForTemplateMatching(scaledTemplate, angle, 1))
                     {
-                        if (rotatedTemplate.Empty())
+                        if (rotatedTemplate.Empty() || rotatedTemplate.Width > source.Width || rotatedTemplate.Height > source.Height)
                             continue;
 
                         // 匹配
@@ -320,8 +324,8 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                             Cv2.MinMaxLoc(result, out double minVal, out double maxVal,
                                 out Point minLoc, out Point maxLoc);
 
-                            // 只保留高质量匹配
-                            if (maxVal >= threshold)
+                            // 只保留高质量匹配;每找到一处,抹去它周围模板大小的区域再找下一处
+                            while (maxVal >= threshold)
                             {
                                 // 创建旋转矩形
                                 RotatedRect rotatedRect = new RotatedRect(
@@ -337,14 +341,18 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                                     Score = maxVal,
                                     Scale = scale,
                                 });
+                                Cv2.Rectangle(result, new Rect(maxLoc.X - rotatedTemplate.Width / 2, maxLoc.Y - rotatedTemplate.Height / 2,
+                                    rotatedTemplate.Width, rotatedTemplate.Height), Scalar.All(-1), -1);
+                                Cv2.MinMaxLoc(result, out minVal, out maxVal, out minLoc, out maxLoc);
                             }
                         }
                     }
                 }
+                scaledTemplate.Dispose();
             }
 
             // 应用旋转矩形NMS，避免重复匹配
-            return ApplyRotatedNMS(allMatches, NMS);
+            return ApplyRotatedNMS(allMatches, NMS, scores);
         }
 
 
@@ -520,7 +528,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         /// <summary>
         /// 多角度NMS - 考虑旋转矩形的NMS算法
         /// </summary>
-        private static List<RotatedRect> ApplyRotatedNMS(List<MatchResult> matches, double overlapThreshold)
+        private static List<RotatedRect> ApplyRotatedNMS(List<MatchResult> matches, double overlapThreshold, List<double> scores = null)
         {
             // Greedy suppression. The highest score wins, and any later candidate whose IoU with
             // it exceeds the threshold is dropped.
@@ -538,6 +546,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             {
                 var bestMatch = candidates[0];
                 selectedRects.Add(bestMatch.RotatedRect);
+                scores?.Add(bestMatch.Score);
                 candidates.RemoveAt(0);
 
                 // 移除与最佳框重叠度高的框
@@ -602,7 +611,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             if (step <= 0)
                 return new double[] { start };
             var angles = new List<double>();
-            for (double angle = start; angle < end; angle += step)
+            for (double angle = start; angle <= end; angle += step)
             {
                 angles.Add(angle);
             }
@@ -615,7 +624,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             if (step <= 0)
                 return new double[] { start };
             var scales = new List<double>();
-            // Unlike the angle range, the end scale is inclusive, so rounding in the additions
+            // As in the angle range, the end scale is inclusive, so rounding in the additions
             // decides whether it is reached.
             for (double scale = start; scale <= end; scale += step)
             {

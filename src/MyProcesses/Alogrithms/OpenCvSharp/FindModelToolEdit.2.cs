@@ -51,8 +51,8 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 {
                     string useMask = dtxtModelParam1.Text;
                     string brushRadius = dtxtModelParam2.Text;
-                    // Any field that does not convert throws, and the outer catch swallows it, so
-                    // a bad entry cancels saving without a message.
+                    // Any field that does not convert throws, and the outer catch shows why saving
+                    // was cancelled.
                     double minScale = Convert.ToDouble(dtxtModelParam3.Text);
                     double maxScale = Convert.ToDouble(dtxtModelParam4.Text);
                     double minScore = Convert.ToDouble(dtxtModelParam5.Text);
@@ -67,7 +67,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     int numLevels = Convert.ToInt16(dtxtModelParam12.Text);
 
                     // Assumes the drawn ROI is an HRectangle2; another ROI type makes this cast
-                    // throw and the save is abandoned silently.
+                    // throw and the save is abandoned with a message.
                     MyControls.HRectangle2 roi = (MyControls.HRectangle2)createModelImageHSmartWindowControl.oRoi;
                     HalconDotNet.HObject reg;
                     HalconDotNet.HOperatorSet.GenRectangle2(out reg, roi.Row, roi.Column, roi.Phi, roi.SemiLength1, roi.SemiLength2);
@@ -126,7 +126,10 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                lblMsg.Text = "创建模板失败,原因是:" + ex.Message;
+            }
         }
         /// <summary>
         /// Stores the given model on the tool even when it is null or empty, but only redraws the

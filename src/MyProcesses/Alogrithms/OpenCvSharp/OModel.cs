@@ -93,7 +93,12 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     // single-channel.
                     hoImage = Cv2.ImRead(imagePath, ImreadModes.Color);
                 }
-                // If the file is missing, any previously held image is kept and the load succeeds.
+                else
+                {
+                    // A missing file leaves no template, so an image held before is not taken for
+                    // this model.
+                    hoImage = null;
+                }
                 if (hoImage == null || hoImage.Empty())
                 {
                     return false;
@@ -131,10 +136,10 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     catch (Exception) { }
                 }
                 ModelName = Path.GetFileNameWithoutExtension(fullPath);
+                this.ModelFullPath = Path.Combine(dir, ModelName + ".model");
                 string modelname = Path.GetFileNameWithoutExtension(fullPath);
                 string imagePath = Path.Combine(dir, modelname + ".bmp");
-                Cv2.ImWrite(imagePath, hoImage);
-                return true;
+                return Cv2.ImWrite(imagePath, hoImage);
             }
             catch
             {
@@ -165,8 +170,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 string modelname = Path.GetFileNameWithoutExtension(fullPath);
                 string imagePath = Path.Combine(dir, modelname + ".bmp");
                 // A null or empty template makes ImWrite throw, and the save returns false.
-                Cv2.ImWrite(imagePath, hoImage);
-                return true;
+                return Cv2.ImWrite(imagePath, hoImage);
             }
             catch
             {
