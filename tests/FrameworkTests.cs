@@ -3,6 +3,7 @@ using MyProcesses;
 using MyProcesses.Alogrithms;
 using MyProcesses.Communicators;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -99,6 +100,13 @@ public class FrameworkTests
             Assert.True((bool)loaded.Params.Inputs["是否启用CRC校验"]);
             client.ClearMessage();
             Assert.True(loaded.Run(), loaded.Msg);
+
+            // A list of messages is sent joined by commas, also after Save.
+            loaded.Params.Inputs["是否启用CRC校验"] = false;
+            loaded.Params.Inputs["通讯消息"] = new List<string> { "A1", "B2" };
+            Assert.True(loaded.Save(dir));
+            Assert.True(loaded.Run(), loaded.Msg);
+            Assert.True(TestHelpers.WaitUntil(() => server.strReceiveMsg.EndsWith("A1,B2")), server.strReceiveMsg);
         }
         finally
         {

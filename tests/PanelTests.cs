@@ -4,7 +4,9 @@ using MyProcesses.Alogrithms;
 using MyProcesses.Alogrithms.DeepLearning;
 using OpenCvSharp;
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class PanelTests
@@ -60,6 +62,41 @@ public class PanelTests
         finally
         {
             form.Close();
+        }
+    }
+
+    [Fact]
+    public void TextThatIsNotJsonKeepsTheWindowOpenOnSave()
+    {
+        string dir = TestHelpers.TempDir();
+        Assert.True(new TestTool().Save(dir));
+        string path = Path.Combine(dir, "测试工具.json");
+        string saved = File.ReadAllText(path);
+        var form = new ProcessEditForm(new TestTool(), path);
+        form.Show();
+        // Answers the message boxes in turn: 是 to save, OK to the failure, then 否 to close.
+        var answers = new Queue<DialogResult>(new[] { DialogResult.Yes, DialogResult.OK, DialogResult.No });
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                box.DialogResult = answers.Dequeue();
+            }
+        };
+        timer.Start();
+        try
+        {
+            form.textBox.Text = "{ 不是JSON";
+            form.Close();
+            Assert.False(form.IsDisposed);
+            Assert.Single(answers);
+            Assert.Equal(saved, File.ReadAllText(path));
+        }
+        finally
+        {
+            form.Close();
+            timer.Stop();
         }
     }
 }

@@ -1,6 +1,8 @@
 using HalconDotNet;
+using MyProcesses;
 using MyProcesses.Alogrithms;
 using OpenCvSharp;
+using System;
 using System.IO;
 using Xunit;
 
@@ -64,5 +66,33 @@ public class PointsCloudTests
         HOperatorSet.WriteImage((HObject)toDepth.OutputImage, "tiff", 0, tif);
         HOperatorSet.ReadImage(out HObject back, tif + ".tif");
         Assert.Equal(new[] { 10700.5f, -1 }, back.GetImagePart().Data);
+    }
+
+    [Fact]
+    public void PanelDrawsCloudsAndGivesItsButtonsBack()
+    {
+        HOperatorSet.GenObjectModel3dFromPoints(new HTuple(0.0, 1.0), new HTuple(0.0, 2.0), new HTuple(5.0, 6.0), out HTuple cloud);
+        var form = new ProcessEditForm(Tool(cloud, "PointsCloud", "PointsCloud"));
+        // As a debugger does: a control touched from a background thread throws.
+        Control.CheckForIllegalCrossThreadCalls = true;
+        form.Show();
+        try
+        {
+            var panel = Assert.IsType<PointsCloudConvertToolEdit>(form.userControl);
+            var toolStrip = TestHelpers.Find<ToolStrip>(panel, "TopToolStrip");
+            // The input cloud is drawn in the background while the panel loads, then the run.
+            TestHelpers.WaitUntil(() => false, 1000);
+            panel.btnRun_Click(null, EventArgs.Empty);
+            TestHelpers.WaitUntil(() => false, 1000);
+            foreach (string button in new[] { "btnLoadImage", "btnLoadParas", "btnRun" })
+            {
+                Assert.True(toolStrip.Items[button].Enabled, button);
+            }
+        }
+        finally
+        {
+            Control.CheckForIllegalCrossThreadCalls = false;
+            form.Close();
+        }
     }
 }

@@ -108,6 +108,7 @@ namespace MyProcesses
                 // settings match what is written to the file.
                 Params = JsonConvert.DeserializeObject<ProcessParams>(str);
                 if (this.Params == null) return false;   
+                this.Params.FixDeserializedData();
                 if(!Directory.Exists(filePath))
                 {
                     try

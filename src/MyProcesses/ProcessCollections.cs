@@ -64,12 +64,15 @@ namespace MyProcesses
             {
                 Dictionary<string, object> dicList = new Dictionary<string, object>();
 
-                // Reads without taking the lock. If a name appears twice, TryAdd keeps the first
-                // one, and any exception makes the method return an empty dictionary.
-                for (int i = 0; i <= this._items.Count - 1; i++)
+                // Reads under the lock. If a name appears twice, the first one is kept, and any
+                // exception makes the method return an empty dictionary.
+                lock (_lock)
                 {
-                    if (!dicList.ContainsKey(_items[i].Name)) dicList.Add(_items[i].Name, _items[i].Value);
+                    for (int i = 0; i <= this._items.Count - 1; i++)
+                    {
+                        if (!dicList.ContainsKey(_items[i].Name)) dicList.Add(_items[i].Name, _items[i].Value);
 
+                    }
                 }
                 return dicList;
             }
@@ -92,9 +95,12 @@ namespace MyProcesses
             try
             {
                 List<object> values = new List<object>(); //获取到自己集合的值
-                for (int i = 0; i <= this._items.Count - 1; i++)
+                lock (_lock)
                 {
-                    values.Add(_items[i].Value);
+                    for (int i = 0; i <= this._items.Count - 1; i++)
+                    {
+                        values.Add(_items[i].Value);
+                    }
                 }
                 return values;
             }

@@ -100,7 +100,10 @@ namespace MyProcesses
                     if (t != null && userControl is TAlgorithmEdit te)
                     {
                         te.UpdataInputs();
-                        te.Subject.Save(Path.GetDirectoryName(fullPath));
+                        if (!te.Subject.Save(Path.GetDirectoryName(fullPath)))
+                        {
+                            throw new IOException("参数保存失败");
+                        }
                         OriProcess = te.Subject;
                     }
                     else
@@ -130,8 +133,11 @@ namespace MyProcesses
                     e.Cancel = false;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // A failed save keeps the window open, so the edits are not lost.
+                MessageBox.Show("保存失败,原因是:" + ex.Message);
+                e.Cancel = true;
             }
             finally
             {

@@ -95,7 +95,11 @@ namespace HalconDotNet
                 using (var values = new Mat(part.Height, part.Width, MatType.CV_32FC1))
                 {
                     values.SetArray(part.Data);
-                    Cv2.ImWrite(path, values);
+                    if (!Cv2.ImWrite(path, values))
+                    {
+                        // As HALCON does, a file that cannot be written is an error.
+                        throw new System.IO.IOException("cannot write " + path);
+                    }
                 }
                 return;
             }

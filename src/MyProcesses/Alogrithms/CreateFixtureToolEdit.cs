@@ -249,7 +249,7 @@ namespace MyProcesses.Alogrithms
 
         private void btnLoadImage_Click(object sender, EventArgs e)
         {
-            OpenFileDialog fileDialog = new OpenFileDialog();
+            using OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Multiselect = false;
             fileDialog.Filter = "Image Files (*.png;*.jpg;*.jpeg;*.bmp)|*.png;*.jpg;*.jpeg;*.bmp|All Files (*.*)|*.*";
             if (fileDialog.ShowDialog() == DialogResult.OK)
@@ -257,7 +257,21 @@ namespace MyProcesses.Alogrithms
                 string[] path = fileDialog.FileNames;
                 if (path.Length > 0)
                 {
-                    HOperatorSet.ReadImage(out HObject image1, path[0]);
+                    HObject image1;
+                    try
+                    {
+                        HOperatorSet.ReadImage(out image1, path[0]);
+                    }
+                    catch
+                    {
+                        // 不是图片的文件读取时抛出异常,按导入失败处理
+                        image1 = null;
+                    }
+                    if (image1 == null)
+                    {
+                        this.lblMsg.Text = "图片导入失败,路径为" + path[0];
+                        return;
+                    }
                     using (new HDevDisposeHelper())
                     {
                         HOperatorSet.CountChannels(image1, out var channels);
@@ -265,7 +279,9 @@ namespace MyProcesses.Alogrithms
                         // stored, so the tool only receives single-channel input.
                         if ((int)channels.TupleInt() != 1)
                         {
-                            HOperatorSet.Rgb1ToGray(image1, out image1);
+                            HObject colorImage = image1;
+                            HOperatorSet.Rgb1ToGray(colorImage, out image1);
+                            colorImage.Dispose();
                             this.BeginInvoke(new Action(() =>
                             {
 

@@ -334,7 +334,7 @@ namespace MyProcesses.Alogrithms
 
         public override void btnLoadImage_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
+            using OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Multiselect = false;  // 设置为单选
             openFileDialog.Filter = "Image Files (*.png;*.jpg;*.jpeg;*.bmp)|*.png;*.jpg;*.jpeg;*.bmp|All Files (*.*)|*.*";
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -342,7 +342,16 @@ namespace MyProcesses.Alogrithms
                 string[] filePaths = openFileDialog.FileNames;
                 if (filePaths.Length > 0)
                 {
-                    HOperatorSet.ReadImage(out HObject image, filePaths[0]);
+                    HObject image;
+                    try
+                    {
+                        HOperatorSet.ReadImage(out image, filePaths[0]);
+                    }
+                    catch
+                    {
+                        // 不是图片的文件读取时抛出异常,按导入失败处理
+                        image = null;
+                    }
                     if (image == null)
                     {
                         lblResult.BackColor = System.Drawing.Color.Red;

@@ -456,9 +456,8 @@ namespace MyProcesses.Alogrithms
                             case ImageType.Mat:
                                 // Every case below writes into mat, and _object is set to mat
                                 // after the switch. If a cast or the three-channel check fails,
-                                // the result is this newly created empty Mat rather than the
-                                // cropped image.
-                                Mat mat = new Mat();
+                                // the result is the cropped image unchanged, as for HObject.
+                                Mat mat = _object as Mat ?? new Mat();
                                 switch (postprocessingFormat)
                                 {
                                     case PixelType.Gray:

@@ -87,9 +87,9 @@ namespace MyProcesses.Alogrithms
         public override void UpdataInputs()
         {
             // These keys must be the same strings that LoadParas reads back. A renamed key would
-            // break the round trip.
-            Subject.Params.Inputs["输入格式"] = cmbInputType.SelectedItem.ToString();
-            Subject.Params.Inputs["输出格式"] = cmbOutputType.SelectedItem.ToString();
+            // break the round trip. The text shown is stored, also when no list item is selected.
+            Subject.Params.Inputs["输入格式"] = cmbInputType.Text;
+            Subject.Params.Inputs["输出格式"] = cmbOutputType.Text;
             Subject.Params.Inputs["是否后处理"] = ckbAfter.Checked;
             // An empty fixture name stores a blank Fixture. A name missing from dicFixtures leaves
             // the previous fixture unchanged.
@@ -142,8 +142,12 @@ namespace MyProcesses.Alogrithms
                             visualizeMode = new HTuple(["lut", "intensity"]);
                             HTuple paramValues = new HTuple(["color1", "coord_z"]);
                             TAlgorithm.visualize_object_model_3d(inputImageHSmartWindowControl.HalconWindow, Subject.InputImage as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _);
-                            btnLoadImage.Enabled = true;
-                            btnLoadParas.Enabled = true;
+                            // 按钮只能在界面线程上改
+                            this.BeginInvoke(new Action(() =>
+                            {
+                                btnLoadImage.Enabled = true;
+                                btnLoadParas.Enabled = true;
+                            }));
                         });
                     }
                 }
@@ -251,7 +255,7 @@ namespace MyProcesses.Alogrithms
                             visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
                             HTuple paramValues = new HTuple(["true", "coord_z", "color1"]);
                             TAlgorithm.visualize_object_model_3d(recordImageHSmartWindowControl.HalconWindow, Subject.OutputImage as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _);
-                            btnRun.Enabled = true;
+                            this.BeginInvoke(new Action(() => btnRun.Enabled = true));
                         });
                     }
                 }
@@ -265,7 +269,7 @@ namespace MyProcesses.Alogrithms
         public override void btnLoadImage_Click(object sender, EventArgs e)
         {
             HTuple ObjectModel3D;
-            OpenFileDialog openFileDialog = new OpenFileDialog();
+            using OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Multiselect = false; // 只允许选择单个文件
             // The file filter depends on the input format. An unparsable or unlisted format
             // returns before any dialog opens.
@@ -301,7 +305,15 @@ namespace MyProcesses.Alogrithms
                         {
                             case PointsCloudConvertTool.ImageType.DeepImage:
                                 HObject Image;
-                                HOperatorSet.ReadImage(out Image, fileNames[0]);
+                                try
+                                {
+                                    HOperatorSet.ReadImage(out Image, fileNames[0]);
+                                }
+                                catch
+                                {
+                                    // 不是图片的文件读取时抛出异常,按导入失败处理
+                                    Image = null;
+                                }
                                 if (Image == null)
                                 {
                                     lblResult.BackColor = Color.Red;
@@ -341,7 +353,7 @@ namespace MyProcesses.Alogrithms
                                     visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
                                     HTuple paramValues = new HTuple(["true", "coord_z", "color1"]);
                                     TAlgorithm.visualize_object_model_3d(inputImageHSmartWindowControl.HalconWindow, ObjectModel3D as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _3);
-                                    btnLoadImage.Enabled = true;
+                                    this.BeginInvoke(new Action(() => btnLoadImage.Enabled = true));
                                 });
 
                                 break;
@@ -445,7 +457,10 @@ namespace MyProcesses.Alogrithms
                                             HOperatorSet.WriteImage(outputimage, "tiff", 0, savePath);
                                         }
                                     }
-                                    catch { }
+                                    catch (Exception ex)
+                                    {
+                                        lblMsg.Text = "保存失败,原因是:" + ex.Message;
+                                    }
                                     break;
                                 case PointsCloudConvertTool.ImageType.PointsCloud:
                                     try
@@ -459,7 +474,10 @@ namespace MyProcesses.Alogrithms
                                             HOperatorSet.WriteObjectModel3d(outputimage, "om3", savePath, new HTuple(), new HTuple());
                                         }
                                     }
-                                    catch { }
+                                    catch (Exception ex)
+                                    {
+                                        lblMsg.Text = "保存失败,原因是:" + ex.Message;
+                                    }
                                     break;
                                 default:
                                     return;

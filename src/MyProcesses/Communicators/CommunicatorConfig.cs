@@ -102,6 +102,8 @@ namespace MyProcesses.Communicators
                 {
                     return false;
                 }
+                // As after Load, the values read back get the types this step reads.
+                Params.FixDeserializedData();
                 // Here the argument is a directory, not a file path; the file is written inside it
                 // as the process name plus ".json".
                 if (!System.IO.Directory.Exists(filePath))

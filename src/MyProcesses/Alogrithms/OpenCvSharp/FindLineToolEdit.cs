@@ -100,10 +100,10 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             Subject.Params.Inputs["过滤一半像素"] = int.TryParse(itxtSigma.Text, out intValue) ? intValue : Subject.Params.Inputs["过滤一半像素"];
             Subject.Params.Inputs["对比度阈值"] = int.TryParse(itxtThreshold.Text, out intValue) ? intValue : Subject.Params.Inputs["对比度阈值"];
             Subject.Params.Inputs["忽略点数"] = int.TryParse(itxtIgnoreCount.Text, out intValue) ? intValue : Subject.Params.Inputs["忽略点数"];
-            // SelectedItem is null when nothing is selected in the list, in which case ToString
-            // throws.
-            Subject.Params.Inputs["极性"] = cmbTransition.SelectedItem.ToString();
-            Subject.Params.Inputs["边缘位置"] = cmbSelect.SelectedItem.ToString();
+            // The text shown, also when it was typed or picked with the keys and no list item is
+            // selected.
+            Subject.Params.Inputs["极性"] = cmbTransition.Text;
+            Subject.Params.Inputs["边缘位置"] = cmbSelect.Text;
 
             // The empty first entry of the combo box means no fixture, giving a default Fixture so
             // later offset arithmetic has an object to read.

@@ -86,11 +86,10 @@ namespace MyProcesses.Alogrithms.VisionPro.Calib
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
-                    // The trailing separator is only added when the folder did not exist yet. If
-                    // the folder already exists, the file name is joined straight onto the folder
-                    // name instead of going inside it.
-                    path += @"\";
                 }
+                // The trailing separator is added whether or not the folder existed, so the file
+                // goes inside it.
+                path += @"\";
             }
             // Quality 100 keeps the stored calibration images at the highest JPEG quality.
             this.saveImageFile.Quality = 100;
