@@ -320,14 +320,18 @@ namespace MyProcesses.Alogrithms.Halcon
                 if (HDevWindowStack.IsOpen())
                     HOperatorSet.CloseWindow(HDevWindowStack.Pop());
                 // The 3D models are handles owned by HALCON and are cleared explicitly, because
-                // disposing the HTuple alone does not free the models. This is done only when the
-                // run succeeds.
+                // disposing the HTuple alone does not free the models. The catch below clears them
+                // after an error.
                 HOperatorSet.ClearObjectModel3d(hv_ObjectModel3D.TupleConcat(
                     hv_ObjectSelected).TupleConcat(hv_ObjectsSelected).TupleConcat(hv_ObjectModel3DAffineTrans).TupleConcat(
                     hv_ObjectConnected));
             }
             catch (HalconException HDevExpDefaultException)
             {
+                // The 3D models made before the error are cleared too.
+                HOperatorSet.ClearObjectModel3d(hv_ObjectModel3D.TupleConcat(
+                    hv_ObjectSelected).TupleConcat(hv_ObjectsSelected).TupleConcat(hv_ObjectModel3DAffineTrans).TupleConcat(
+                    hv_ObjectConnected));
                 ho_Depth.Dispose();
                 ho_X.Dispose();
                 ho_Y.Dispose();

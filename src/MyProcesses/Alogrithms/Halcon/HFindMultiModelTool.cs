@@ -257,7 +257,7 @@ namespace MyProcesses.Alogrithms.Halcon
                             scaleRMax,
                             scaleCMin,
                             scaleCMax,
-                            0.5,
+                            minScore,
                             numMatches,
                             maxOverlap,
                             subPixel,
@@ -372,7 +372,7 @@ namespace MyProcesses.Alogrithms.Halcon
                     {
                         Params.Outputs["CenterX"] = 0;
                         Params.Outputs["CenterY"] = 0;
-                        Params.Outputs["Angle"] = 0;
+                        Params.Outputs["Phi"] = 0;
                         Params.Outputs["Score"] = 0;
                         Params.Outputs["Count"] = 0;
                     }
@@ -399,7 +399,7 @@ namespace MyProcesses.Alogrithms.Halcon
                     // folder.
                     if (fullPath.StartsWith(".\\") && fullPath.Length >= 2)
                     {
-                        fullPath = System.Windows.Forms.Application.StartupPath + fullPath.Substring(2);
+                        fullPath = Path.Combine(System.Windows.Forms.Application.StartupPath, fullPath.Substring(2));
                     }
                     string path = Path.GetDirectoryName(fullPath);
                     strProcessName = Path.GetFileNameWithoutExtension(fullPath);
@@ -472,8 +472,9 @@ namespace MyProcesses.Alogrithms.Halcon
                     tool.Save(filePathIn);
                     modelsFullPath.Add(filePathIn + "\\" + tool.ModelID.ModelName + ".json");
                     // The template's input image is released after saving, so a saved tool keeps
-                    // no image from the last run.
-                    if (tool.InputImage != null && tool.InputImage is HObject img)
+                    // no image from the last run; the image that this tool shows as its output
+                    // stays.
+                    if (tool.InputImage != null && tool.InputImage is HObject img && !ReferenceEquals(img, OutputImage))
                     {
                         img.Dispose();
                         tool.InputImage = null;

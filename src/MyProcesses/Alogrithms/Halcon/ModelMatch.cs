@@ -192,14 +192,14 @@ namespace MyProcesses.Alogrithms.Halcon
                     {
                         HTuple hv_ScaleR, hv_ScaleC;
                         //使用各向异性模板匹配搜索对象
-                        HOperatorSet.FindAnisoShapeModel(image, ModelID.hvModel, angleStart / 180.0 * Math.PI, angleExtent / 180.0 * Math.PI, scaleRMin, scaleRMax, scaleCMin, scaleCMax, 0.5, numMatches, maxOverlap, subPixel, ((("auto".Equals( numLevels)))? (new HTuple(numLevels)) : (new HTuple(Convert.ToInt32(numLevels)))), greediness, out hv_Row, out hv_Column, out hv_Angle, out hv_ScaleR, out hv_ScaleC, out hv_Score);
+                        HOperatorSet.FindAnisoShapeModel(image, ModelID.hvModel, angleStart / 180.0 * Math.PI, angleExtent / 180.0 * Math.PI, scaleRMin, scaleRMax, scaleCMin, scaleCMax, minScore, numMatches, maxOverlap, subPixel, ((("auto".Equals( numLevels)))? (new HTuple(numLevels)) : (new HTuple(Convert.ToInt32(numLevels)))), greediness, out hv_Row, out hv_Column, out hv_Angle, out hv_ScaleR, out hv_ScaleC, out hv_Score);
                     }
                     else if (type == ModelType.局部变形模板)
                     {
                         // The deformable search gets a longer timeout than the anisotropic one.
                         MaxTimeOut = 8000;
                         //使用局部形变模板匹配搜索对象
-                        HOperatorSet.FindLocalDeformableModel(image, out ho_ModelContours, out ho_ResultContours, out ho_CrossCenter, ModelID.hvModel, angleStart / 180.0 * Math.PI, angleExtent / 180.0 * Math.PI, scaleRMin, scaleRMax, scaleCMin, scaleCMax, 0.5, numMatches, maxOverlap, (("auto".Equals(numLevels))) ? (new HTuple(numLevels)) : (new HTuple(Convert.ToInt32(numLevels))), greediness, new HTuple(), new HTuple(), new HTuple(), out hv_Score, out hv_Row, out hv_Column);
+                        HOperatorSet.FindLocalDeformableModel(image, out ho_ModelContours, out ho_ResultContours, out ho_CrossCenter, ModelID.hvModel, angleStart / 180.0 * Math.PI, angleExtent / 180.0 * Math.PI, scaleRMin, scaleRMax, scaleCMin, scaleCMax, minScore, numMatches, maxOverlap, (("auto".Equals(numLevels))) ? (new HTuple(numLevels)) : (new HTuple(Convert.ToInt32(numLevels))), greediness, new HTuple(), new HTuple(), new HTuple(), out hv_Score, out hv_Row, out hv_Column);
                     }
                     else
                     {
@@ -212,8 +212,7 @@ namespace MyProcesses.Alogrithms.Halcon
                     posY = new List<double>();
                     phi = new List<double>();
                     score = new List<double>();
-                    // HALCON is called with a fixed minimum score of 0.5 and MinScore is applied
-                    // here afterwards, so a MinScore below 0.5 does not bring back weaker matches.
+                    // HALCON is called with MinScore, and MinScore is applied here once more.
                     for (int i = 0; i < hv_Row.Length; i++)
                     {
                         if (hv_Score[i].D < minScore)
@@ -320,8 +319,8 @@ namespace MyProcesses.Alogrithms.Halcon
         /// <param name="ScaleRMax">长轴缩放 最大,1.1</param>
         /// <param name="ScaleRStep">长轴缩放 步长 auto或0.0175 1°</param>
 
-        /// <param name="ScaleCMin">短轴缩放 最小,1.1</param>
-        /// <param name="ScaleCMax">短轴缩放 最大,0.9</param>
+        /// <param name="ScaleCMin">短轴缩放 最小,0.9</param>
+        /// <param name="ScaleCMax">短轴缩放 最大,1.1</param>
         /// <param name="ScaleCStep">短轴缩放 步长 auto或0.0175 1°</param>
 
         /// <param name="Optimization">匹配策略,如果输入为auto,则创建时会先创建低层级模板,匹配时会先在低层级匹配,匹配到之后再在原层级细匹配,从而提高速度</param>
@@ -330,7 +329,7 @@ namespace MyProcesses.Alogrithms.Halcon
         /// <param name="MinContrast">最小对比度,对比度小于最小对比度的则会忽略</param>
         public bool CreateModel(HObject Template, ModelType modelType = ModelType.各向异形模板, string NumLevels = "auto", double AngleStart = -5, double AngleExtent = 10, string AngleStep = "auto"
              , double ScaleRMin = 0.9, double ScaleRMax = 1.1, string ScaleRStep = "auto"
-             , double ScaleCMin = 1.1, double ScaleCMax = 0.9, string ScaleCStep = "auto"
+             , double ScaleCMin = 0.9, double ScaleCMax = 1.1, string ScaleCStep = "auto"
              , string Optimization = "none", string Metric = "ignore_local_polarity", string Contrast = "auto", int MinContrast = 10)
         {
             // Any exception, including a NumLevels or step string that cannot be converted, makes
@@ -341,7 +340,7 @@ namespace MyProcesses.Alogrithms.Halcon
                 if (modelType == ModelType.局部变形模板)//局部形变模板匹配
                 {
                     HOperatorSet.CreateLocalDeformableModel(Template, NumLevels == "auto" ? new HTuple(NumLevels) : new HTuple(Convert.ToInt16(NumLevels)),
-                        AngleStart, AngleExtent, AngleStep == "auto" ? new HTuple(AngleStep) : new HTuple(Convert.ToDouble(AngleStep)),
+                        AngleStart / 180.0 * Math.PI, AngleExtent / 180.0 * Math.PI, AngleStep == "auto" ? new HTuple(AngleStep) : new HTuple(Convert.ToDouble(AngleStep)),
                         ScaleRMin, ScaleRMax, ScaleRStep == "auto" ? new HTuple(ScaleRStep) : new HTuple(Convert.ToDouble(ScaleRStep)),
                         ScaleCMin, ScaleCMax, ScaleCStep == "auto" ? new HTuple(ScaleCStep) : new HTuple(Convert.ToDouble(ScaleCStep)), Optimization, Metric, Contrast, MinContrast,
                         new HTuple(), new HTuple(), out ModelID.hvModel);
@@ -354,7 +353,7 @@ namespace MyProcesses.Alogrithms.Halcon
                 else
                 {
                     HOperatorSet.CreateAnisoShapeModel(Template, NumLevels == "auto" ? new HTuple(NumLevels) : new HTuple(Convert.ToInt16(NumLevels)),
-                        AngleStart, AngleExtent, AngleStep == "auto" ? new HTuple(AngleStep) : new HTuple(Convert.ToDouble(AngleStep)),
+                        AngleStart / 180.0 * Math.PI, AngleExtent / 180.0 * Math.PI, AngleStep == "auto" ? new HTuple(AngleStep) : new HTuple(Convert.ToDouble(AngleStep)),
                         ScaleRMin, ScaleRMax, ScaleRStep == "auto" ? new HTuple(ScaleRStep) : new HTuple(Convert.ToDouble(ScaleRStep)),
                         ScaleCMin, ScaleCMax, ScaleCStep == "auto" ? new HTuple(ScaleCStep) : new HTuple(Convert.ToDouble(ScaleCStep)), Optimization, Metric, Contrast, MinContrast,
                         out ModelID.hvModel);
@@ -385,7 +384,7 @@ namespace MyProcesses.Alogrithms.Halcon
                 // A path starting with ".\" is made relative to the application folder.
                 if (fullPath.StartsWith(".\\") && fullPath.Length >= 2)
                 {
-                    fullPath = Application.StartupPath + fullPath.Substring(2);
+                    fullPath = Path.Combine(Application.StartupPath, fullPath.Substring(2));
                 }
                 string partPath = Path.GetDirectoryName(fullPath);
                 strProcessName = Path.GetFileNameWithoutExtension(fullPath);
@@ -705,6 +704,8 @@ namespace MyProcesses.Alogrithms.Halcon
 
                 if (modelType == HFindModelTool.ModelType.局部变形模板)
                 {
+                    // Written under the name that Load reads, e.g. "Find1.model.dfm".
+                    this.ModelFullPath += ".dfm";
                     HOperatorSet.WriteDeformableModel(hvModel, ModelFullPath);
                 }
                 else

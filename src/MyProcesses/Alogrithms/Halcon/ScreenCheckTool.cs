@@ -280,7 +280,7 @@ namespace MyProcesses.Alogrithms.Halcon
                 // Blobs are sorted by their first point so the grey values in the message follow a
                 // fixed order.
                 HOperatorSet.SortRegion(ho_ConnectedRegions, out ho_SortedRegions, "first_point",
-                    "true", "row");
+                    "true", "column");
 
                 msg = "从左往右数，白团的的灰度值为：";
                 for (int i = 0; i < hv_NumberRegions.I; i++)
@@ -527,7 +527,7 @@ namespace MyProcesses.Alogrithms.Halcon
                     return true;
                 }
 
-                HOperatorSet.SortRegion(ho_WhiteSelected, out ho_SortedRegions, "first_point", "true", "row");
+                HOperatorSet.SortRegion(ho_WhiteSelected, out ho_SortedRegions, "first_point", "true", "column");
                 msg = "从左往右数，白团的的灰度值为：";
 
                 for (int i = 0; i < hv_WhiteCount.I; i++)

@@ -681,7 +681,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 // startup path.
                 if (fullPath.StartsWith(@".\") && fullPath.Length >= 2)
                 {
-                    fullPath = Application.StartupPath + fullPath.Substring(2);
+                    fullPath = Path.Combine(Application.StartupPath, fullPath.Substring(2));
                 }
 
                 string dicPath = Path.GetDirectoryName(fullPath);
