@@ -257,16 +257,7 @@ namespace MyProcesses.Alogrithms
                 string[] path = fileDialog.FileNames;
                 if (path.Length > 0)
                 {
-                    HObject image1;
-                    try
-                    {
-                        HOperatorSet.ReadImage(out image1, path[0]);
-                    }
-                    catch
-                    {
-                        // 不是图片的文件读取时抛出异常,按导入失败处理
-                        image1 = null;
-                    }
+                    HObject image1 = ReadImage(path[0]);
                     if (image1 == null)
                     {
                         this.lblMsg.Text = "图片导入失败,路径为" + path[0];

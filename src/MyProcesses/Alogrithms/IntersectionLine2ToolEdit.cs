@@ -342,16 +342,7 @@ namespace MyProcesses.Alogrithms
                 string[] filePaths = openFileDialog.FileNames;
                 if (filePaths.Length > 0)
                 {
-                    HObject image;
-                    try
-                    {
-                        HOperatorSet.ReadImage(out image, filePaths[0]);
-                    }
-                    catch
-                    {
-                        // 不是图片的文件读取时抛出异常,按导入失败处理
-                        image = null;
-                    }
+                    HObject image = ReadImage(filePaths[0]);
                     if (image == null)
                     {
                         lblResult.BackColor = System.Drawing.Color.Red;

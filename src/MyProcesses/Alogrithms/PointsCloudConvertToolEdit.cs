@@ -304,16 +304,7 @@ namespace MyProcesses.Alogrithms
                         switch (imagetype1)
                         {
                             case PointsCloudConvertTool.ImageType.DeepImage:
-                                HObject Image;
-                                try
-                                {
-                                    HOperatorSet.ReadImage(out Image, fileNames[0]);
-                                }
-                                catch
-                                {
-                                    // 不是图片的文件读取时抛出异常,按导入失败处理
-                                    Image = null;
-                                }
+                                HObject Image = ReadImage(fileNames[0]);
                                 if (Image == null)
                                 {
                                     lblResult.BackColor = Color.Red;

@@ -117,6 +117,22 @@ namespace MyProcesses.Alogrithms
         }
 
         /// <summary>
+        /// 用 HALCON 读图;不是图片的文件读取时抛出异常,按导入失败返回 null
+        /// </summary>
+        protected static HObject ReadImage(string fileName)
+        {
+            try
+            {
+                HOperatorSet.ReadImage(out HObject image, fileName);
+                return image;
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// 先更新输入,再以选择的名字把工具保存到选择的文件夹
         /// </summary>
         public virtual void btnSaveParas_Click(object sender, EventArgs e)

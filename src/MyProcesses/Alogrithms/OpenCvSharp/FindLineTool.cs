@@ -337,12 +337,9 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             double unitDx = lineDx / lineLength;
             double unitDy = lineDy / lineLength;
 
-            // 计算法向量（垂直于主线）
-            double normalDx = -unitDy;
-            // The normal is the direction rotated 90°. Each caliper is 卡尺长度 across the drawn
-            // segment and 卡尺宽度 along it; its profiles run along the normal, so an edge lying
-            // along the segment is found.
-            double normalDy = unitDx;
+            // Each caliper is 卡尺长度 across the drawn segment and 卡尺宽度 along it. Its profiles
+            // run across the segment (DetectEdgesAlongLine samples perpendicular to the line it is
+            // given), so an edge lying along the segment is found.
 
             // 在主线上均匀放置卡尺
             for (int i = 0; i < caliperCount; i++)
