@@ -122,20 +122,20 @@ namespace MyCommunicators
         public static ushort CRC16Calculate(byte[] data, int length)
         {
             ushort crc = 0xFFFF;
-            byte hightbyte;
+            byte highNibble;
             int index;
 
             for (int i = 0; i < length; i++)
             {
                 // The top four bits of crc are XORed with the data nibble, so index is always
                 // 0..15.
-                hightbyte = (byte)(crc >> 12);
+                highNibble = (byte)(crc >> 12);
                 crc <<= 4;
-                index = (hightbyte ^ (data[i] >> 4));
+                index = (highNibble ^ (data[i] >> 4));
                 crc ^= CRC_TABLE[index];
-                hightbyte = (byte)(crc >> 12);
+                highNibble = (byte)(crc >> 12);
                 crc <<= 4;
-                index = (hightbyte ^ (data[i] & 0x0f));
+                index = (highNibble ^ (data[i] & 0x0f));
                 crc ^= CRC_TABLE[index];
             }
 

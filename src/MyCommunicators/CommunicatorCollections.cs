@@ -25,8 +25,7 @@ namespace MyCommunicators
         public CommunicatorCollectionItem<T> Get(string name)
         {
             // Returns null when no name matches.
-            var item = _items.FirstOrDefault(item => item.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
-            return item == null ? null : item;
+            return _items.FirstOrDefault(item => item.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
         }
         /// <summary>
         /// 按索引查找项
@@ -35,8 +34,7 @@ namespace MyCommunicators
         /// <returns></returns>
         public CommunicatorCollectionItem<T> Get(int index)
         {
-            var item = _items.FirstOrDefault(item => item.Index == index);
-            return item == null ? null : item;
+            return _items.FirstOrDefault(item => item.Index == index);
         }
         /// <summary>
         /// 返回点位数组的个数

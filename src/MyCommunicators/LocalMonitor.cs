@@ -65,7 +65,6 @@ namespace MyCommunicators
 
                 bConnected = true;
                 this.CommunicatorBrand = CommunicatorBrand.LocalMonitor;
-                this.CommunicatorName = CommunicatorName;
                 return true;
             }
             catch (Exception ex)
@@ -81,7 +80,7 @@ namespace MyCommunicators
             {
                 bConnected = false;
                 if (watcher == null) return true;
-                watcher.Created -= MonitorTrigger; ;
+                watcher.Created -= MonitorTrigger;
                 watcher.EnableRaisingEvents = false; // 停止监控
                 watcher.Dispose(); // 释放资源
                 watcher = null; // 将 watcher 设置为 null

@@ -30,12 +30,12 @@ namespace MyCommunicators
                 Disconnect();
                 if (!int.TryParse(CommunicatorConnections["端口"].ToString(), out int port))
                 {
-                    Msg = $"端口未设置";
+                    Msg = "端口未设置";
                     return false;
                 }
                 if (!CommunicatorConnections.Contains("地址"))
                 {
-                    Msg = $"地址未设置";
+                    Msg = "地址未设置";
                     return false;
                 }
                 string ip = CommunicatorConnections["地址"].ToString() ?? string.Empty;

@@ -41,12 +41,12 @@ namespace MyCommunicators
                 }
                 if (!int.TryParse(CommunicatorConnections["端口"].ToString(), out int port))
                 {
-                    Msg = $"端口未设置";
+                    Msg = "端口未设置";
                     return false;
                 }
                 if (!CommunicatorConnections.Contains("地址"))
                 {
-                    Msg = $"地址未设置";
+                    Msg = "地址未设置";
                     return false;
                 }
                 string ip = CommunicatorConnections["地址"].ToString() ?? string.Empty;
@@ -93,7 +93,7 @@ namespace MyCommunicators
             catch (Exception ex)
             {
                 bConnected = false;
-                Msg = $"失败,服务器已经停止";
+                Msg = "失败,服务器已经停止";
                 return true;
             }
         }
@@ -130,9 +130,7 @@ namespace MyCommunicators
         /// <param name="obj">TCP 客户端</param>
         private void HandleClientComm(object? obj)
         {
-            if (obj is null) return;
-            if (!(obj is TcpClient)) return;
-            TcpClient tcpClient = (TcpClient)obj;
+            if (obj is not TcpClient tcpClient) return;
             try
             {
                 NetworkStream stm = tcpClient.GetStream();
