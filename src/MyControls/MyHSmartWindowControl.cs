@@ -8,7 +8,7 @@ namespace MyControls
 {
     /// <summary>
     /// 图像显示控件:显示适应窗口的图像,在其上绘制区域、轮廓、文字和ROI;
-    /// bAollowDraw 为 true 时可用鼠标移动和调整 oRoi
+    /// bAllowDraw 为 true 时可用鼠标移动和调整 oRoi
     /// </summary>
     public class MyHSmartWindowControl : UserControl
     {
@@ -29,7 +29,7 @@ namespace MyControls
         /// <summary>
         /// 允许用鼠标绘制ROI
         /// </summary>
-        public bool bAollowDraw { get; set; }
+        public bool bAllowDraw { get; set; }
 
         /// <summary>
         /// 当前的ROI,设置后重新绘制
@@ -152,7 +152,7 @@ namespace MyControls
                 {
                     part.Draw(g, pen);
                 }
-                if (bAollowDraw)
+                if (bAllowDraw)
                 {
                     float size = 8 / ViewScale;
                     foreach (PointF h in Handles())
@@ -202,7 +202,7 @@ namespace MyControls
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (!bAollowDraw || roi == null)
+            if (!bAllowDraw || roi == null)
             {
                 return;
             }

@@ -26,9 +26,7 @@ namespace MyProcesses
             lock (_lock) // 锁定
             {
                 // Compares names without regard to case, so "Blob" and "blob" find the same item.
-                var item = _items.FirstOrDefault(item => item.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
-                return item == null ? null : item;
-
+                return _items.FirstOrDefault(item => item.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
             }
         }
 
@@ -39,16 +37,7 @@ namespace MyProcesses
         {
             lock (_lock) // 锁定
             {
-                var item = _items.FirstOrDefault(item => item.Index == index); //获取指定索引的值
-                if (item == null)
-                {
-                    return null;
-                }
-                else
-                {
-                    return item;
-
-                }
+                return _items.FirstOrDefault(item => item.Index == index); //获取指定索引的值
             }
         }
 
@@ -255,7 +244,7 @@ namespace MyProcesses
         /// </summary>
         public bool Contains(string name)
         {
-            return _items.FirstOrDefault(i => i.Name == name) == null ? false : true;
+            return _items.FirstOrDefault(i => i.Name == name) != null;
         }
 
         /// <summary>
@@ -263,7 +252,7 @@ namespace MyProcesses
         /// </summary>
         public bool ContainsKey(string name)
         {
-            return _items.FirstOrDefault(i => i.Name == name) == null ? false : true;
+            return _items.FirstOrDefault(i => i.Name == name) != null;
         }
 
         /// <summary>

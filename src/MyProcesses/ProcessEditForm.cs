@@ -45,7 +45,6 @@ namespace MyProcesses
                         // With no panel type, an existing file at fullPath is shown as editable
                         // text instead.
                         Text = Path.GetFileNameWithoutExtension(fullPath);
-                        this.fullPath = fullPath;
                         string str = Text;
                         if (File.Exists(this.fullPath))
                             str = File.ReadAllText(this.fullPath);
@@ -67,7 +66,6 @@ namespace MyProcesses
                 panel.Controls.Clear();
                 panel.Controls.Add(userControl);
                 userControl.Dock = DockStyle.Fill;
-                OriProcess = (IProcess)OriProcess;
                 Text = OriProcess.strProcessName;
             }
         }

@@ -311,12 +311,12 @@ namespace MyProcesses.Alogrithms
         {
             if (ckbDrawRoi.Checked == true)
             {
-                inputImageHSmartWindowControl.bAollowDraw = true;
+                inputImageHSmartWindowControl.bAllowDraw = true;
                 this.imgTabControl.SelectedTab = tabPageInputImage;
             }
             else
             {
-                inputImageHSmartWindowControl.bAollowDraw = false;
+                inputImageHSmartWindowControl.bAllowDraw = false;
                 // Turning drawing off also throws away the stored ROI.
                 Subject.Params.ROI = new ROI();
 

@@ -374,12 +374,12 @@ namespace MyProcesses.Alogrithms
         {
             if (ckbDrawRoi.Checked == true)
             {
-                inputImageHSmartWindowControl.bAollowDraw = true;
+                inputImageHSmartWindowControl.bAllowDraw = true;
                 imgTabControl.SelectedTab = tabPageInputImage;
             }
             else
             {
-                inputImageHSmartWindowControl.bAollowDraw = false;
+                inputImageHSmartWindowControl.bAllowDraw = false;
                 // Unchecking discards the saved ROI as well as turning off drawing.
                 Subject.Params.ROI = new ROI();
             }

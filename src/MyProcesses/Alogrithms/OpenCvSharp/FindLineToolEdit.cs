@@ -404,12 +404,12 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         {
             if (ckbDrawRoi.Checked)
             {
-                inputImageHSmartWindowControl.bAollowDraw = true;
+                inputImageHSmartWindowControl.bAllowDraw = true;
                 imgTabControl.SelectedTab = tabPageInputImage;
             }
             else
             {
-                inputImageHSmartWindowControl.bAollowDraw = false;
+                inputImageHSmartWindowControl.bAllowDraw = false;
                 // Unchecking drops the ROI from the parameters entirely, so it is lost even if
                 // drawing is re-enabled.
                 Subject.Params.ROI = new ROI();

@@ -33,7 +33,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 HalconDotNet.HTuple width, height;
                 HalconDotNet.HOperatorSet.GetImageSize(img, out width, out height);
                 createModelImageHSmartWindowControl.ShowHoImage(img, true);
-                createModelImageHSmartWindowControl.bAollowDraw = true;
+                createModelImageHSmartWindowControl.bAllowDraw = true;
                 // The starting rectangle is centred on the image and uses a quarter of each side
                 // as half-length, so it covers half the width and height; a 640x480 image gives
                 // centre (320, 240) and half-lengths 160 and 120.

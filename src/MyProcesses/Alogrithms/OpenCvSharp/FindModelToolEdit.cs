@@ -26,7 +26,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             inputImageHSmartWindowControl.Dock = DockStyle.Fill;
             pnlRecordImage.Controls.Add(recordImageHSmartWindowControl);
             recordImageHSmartWindowControl.Dock = DockStyle.Fill;
-            inputImageHSmartWindowControl.bAollowDraw = true;
+            inputImageHSmartWindowControl.bAllowDraw = true;
             foreach (var value in Enum.GetValues(typeof(RoiType)))
             {
                 cmbTypeRoi.Items.Add(value.ToString());
