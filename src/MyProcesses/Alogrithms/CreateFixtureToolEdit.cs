@@ -163,8 +163,8 @@ namespace MyProcesses.Alogrithms
                     }
 
                     // Unchecking and then rechecking the box raises CheckedChanged twice. The
-                    // uncheck clears Subject.Params.ROI, which is why line 684 restores the ROI
-                    // afterwards.
+                    // uncheck clears Subject.Params.ROI, which is why the last line of this method
+                    // restores the ROI afterwards.
                     if (cmbTypeRoi.Text.ToString() != RoiType.None.ToString())
                     {
                         ckbDrawRoi.Checked = false;
@@ -225,7 +225,7 @@ namespace MyProcesses.Alogrithms
                 }
                 // Message records also draw per-message text. Msg, Result, Column and Row are read
                 // at the same index, so they must have the same length.
-                if (Subject.Record!=null&&Subject.Record as MsgRecord is MsgRecord Msgrecord)
+                if (Subject.Record is MsgRecord Msgrecord)
                 {               
                     recordImageHSmartWindowControl.DispObj(Msgrecord.RecordObject_OK, true);
                     recordImageHSmartWindowControl.DispObj(Msgrecord.RecordObject_NG, false);

@@ -29,8 +29,8 @@ namespace MyProcesses.Alogrithms
                 Record = new ObjectRecord();
 
 
-                object Linobj = Params.Inputs["基准线段"];
-                object Linojb2 = Params.Inputs["相交线段"];
+                object obj1 = Params.Inputs["基准线段"];
+                object obj2 = Params.Inputs["相交线段"];
                 bool IsIntersect = Convert.ToBoolean(Params.Inputs["是否期望有交点"]);
                 bool PointInLine = Convert.ToBoolean(Params.Inputs["要求交点在线段上"]);
 
@@ -39,7 +39,7 @@ namespace MyProcesses.Alogrithms
                 Point2d? res = null;
                 // Both inputs must be HSegment before any geometry runs; otherwise the step fails
                 // without writing outputs.
-                if (!(Linobj is HSegment) || !(Linojb2 is HSegment))
+                if (!(obj1 is HSegment) || !(obj2 is HSegment))
                 {
                     Msg = "输入的线段类型错误";
                     Result = false;
@@ -47,8 +47,8 @@ namespace MyProcesses.Alogrithms
                 }
                 else
                 {
-                    HSegment line1 = (HSegment)Linobj;
-                    HSegment line2 = (HSegment)Linojb2;
+                    HSegment line1 = (HSegment)obj1;
+                    HSegment line2 = (HSegment)obj2;
                     // Any failure while computing the point or the angle is treated as "no
                     // intersection" with angle 0, so the expectation check below decides the
                     // result.

@@ -135,11 +135,11 @@ namespace MyProcesses.Alogrithms
                         return;
                 }
 
-                                             ///输出结果
+                //输出结果
                 try
                 {
-                    // Outputs.Add may throw on a duplicate key; that failure is reported here
-                    // instead of through the outer catch.
+                    // Outputs.Add adds or updates the key; a failure here is reported instead of
+                    // through the outer catch.
                     Params.Outputs.Add("ConvertImage", OutputImage);
                 }
                 catch (Exception e)

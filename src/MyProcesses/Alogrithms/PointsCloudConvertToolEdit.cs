@@ -25,7 +25,7 @@ namespace MyProcesses.Alogrithms
         /// </summary>
         public PointsCloudConvertToolEdit(PointsCloudConvertTool subject = null)
         {
-            if (subject != null && subject != null)
+            if (subject != null)
             {
                 Subject = subject;
             }
@@ -135,11 +135,10 @@ namespace MyProcesses.Alogrithms
                         {
                             HTuple pose = new HTuple();
                             HTuple objectModel3DID = new HTuple();
-                            HTuple visualizeMode = new HTuple();
                             // Mode names and values pair by index: "lut" with "color1" and
                             // "intensity" with "coord_z". Both arrays must keep the same length
                             // and order.
-                            visualizeMode = new HTuple(["lut", "intensity"]);
+                            HTuple visualizeMode = new HTuple(["lut", "intensity"]);
                             HTuple paramValues = new HTuple(["color1", "coord_z"]);
                             TAlgorithm.visualize_object_model_3d(inputImageHSmartWindowControl.HalconWindow, Subject.InputImage as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _);
                             // 按钮只能在界面线程上改
@@ -249,10 +248,9 @@ namespace MyProcesses.Alogrithms
                         {
                             HTuple pose = new HTuple();
                             HTuple objectModel3DID = new HTuple();
-                            HTuple visualizeMode = new HTuple();
                             // Pairs by index: disp_pose=true, color_attrib=coord_z, lut=color1.
                             // This colours the result by height and also draws the pose.
-                            visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
+                            HTuple visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
                             HTuple paramValues = new HTuple(["true", "coord_z", "color1"]);
                             TAlgorithm.visualize_object_model_3d(recordImageHSmartWindowControl.HalconWindow, Subject.OutputImage as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _);
                             this.BeginInvoke(new Action(() => btnRun.Enabled = true));
@@ -312,9 +310,9 @@ namespace MyProcesses.Alogrithms
                                     lblMsg.Text = "图片导入失败,路径为" + fileNames[0];
                                     return;
                                 }
-                                Subject.InputImage = Image as HObject;
+                                Subject.InputImage = Image;
                                 imgTabControl.SelectedTab = tabPageInputImage;
-                                TAlgorithm.DispImage(Image as HObject, inputImageHSmartWindowControl.HalconWindow);
+                                TAlgorithm.DispImage(Image, inputImageHSmartWindowControl.HalconWindow);
                                 break;
 
                             case PointsCloudConvertTool.ImageType.PointsCloud:
@@ -330,7 +328,7 @@ namespace MyProcesses.Alogrithms
                                 }
                                 // The model is stored as an HTuple handle. LoadParas and
                                 // btnRun_Click use this type to choose the 3D view.
-                                Subject.InputImage = ObjectModel3D as HTuple;
+                                Subject.InputImage = ObjectModel3D;
                                 imgTabControl.SelectedTab = tabPageInputImage;
                                 // Only Load is disabled here. It is re-enabled when the background
                                 // drawing finishes.
@@ -340,10 +338,9 @@ namespace MyProcesses.Alogrithms
                                 {
                                     HTuple pose = new HTuple();
                                     HTuple objectModel3DID = new HTuple();
-                                    HTuple visualizeMode = new HTuple();
-                                    visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
+                                    HTuple visualizeMode = new HTuple(["disp_pose", "color_attrib", "lut"]);
                                     HTuple paramValues = new HTuple(["true", "coord_z", "color1"]);
-                                    TAlgorithm.visualize_object_model_3d(inputImageHSmartWindowControl.HalconWindow, ObjectModel3D as HTuple, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _3);
+                                    TAlgorithm.visualize_object_model_3d(inputImageHSmartWindowControl.HalconWindow, ObjectModel3D, objectModel3DID, pose, visualizeMode, paramValues, "显示3D点云模型", new HTuple(), new HTuple(), out HTuple _3);
                                     this.BeginInvoke(new Action(() => btnLoadImage.Enabled = true));
                                 });
 
@@ -385,7 +382,7 @@ namespace MyProcesses.Alogrithms
                     Subject.Params.Fixture = new Fixture();
                 }
             }
-            catch { };
+            catch { }
 
         }
 
