@@ -131,7 +131,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 double caliperWidth = Convert.ToDouble(Params.Inputs["卡尺宽度"]);//卡尺宽度
                 int filterHalfPixel = Convert.ToInt16(Params.Inputs["过滤一半像素"]);//过滤一半像素
                 int contrastThreshold = Convert.ToInt16(Params.Inputs["对比度阈值"]);//对比度值，一次差分梯度值阈值，低于这个值的变化识别为不是边缘
-                int ignonePointNum = Convert.ToInt16(Params.Inputs["忽略点数"]);//拟合直线时忽略的点数
+                int ignorePointNum = Convert.ToInt16(Params.Inputs["忽略点数"]);//拟合直线时忽略的点数
 
                 string polarityStr = Params.Inputs["极性"]?.ToString();//极性,边缘方向，Positive正向->  ，Negative <- 反向，Ignore全方向
                 // If parsing fails, polarity keeps the enum's default value.
@@ -183,15 +183,15 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 FitLineToPoints(edgePoints,5);
                 // The HALCON call takes rows (Y) before columns (X), and it returns the fitted
                 // line's two end points in the same order.
-                TAlgorithm.pts_to_best_line(out ho_Line, (HTuple)Ypoints, (HTuple)Xpoints, ignonePointNum, out HTuple hv_Row1, out HTuple hv_Col1, out HTuple hv_Row2, out HTuple hv_Col2);
+                TAlgorithm.pts_to_best_line(out ho_Line, (HTuple)Ypoints, (HTuple)Xpoints, ignorePointNum, out HTuple hv_Row1, out HTuple hv_Col1, out HTuple hv_Row2, out HTuple hv_Col2);
                 Record.AddXld(ho_Line, true);
 
                 // The centre is the midpoint of the fitted end points.
                 CenterX = (hv_Col1.D + hv_Col2.D) / 2;
                 CenterY = (hv_Row1.D + hv_Row2.D) / 2;
-                HTuple ho_phi;
-                HOperatorSet.AngleLx(hv_Row1, hv_Col1, hv_Row2, hv_Col2, out ho_phi);
-                Phi = (double)ho_phi;
+                HTuple hv_phi;
+                HOperatorSet.AngleLx(hv_Row1, hv_Col1, hv_Row2, hv_Col2, out hv_phi);
+                Phi = (double)hv_phi;
 
                 // With fewer than two points, Segment stays an empty default segment.
                 if (Xlist.Count >= 2)

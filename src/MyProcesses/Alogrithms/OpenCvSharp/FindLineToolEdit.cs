@@ -335,9 +335,8 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                 {
                     // Records are checked from most to least specific shape: MsgRecord also
                     // carries per-message text, result flags and positions.
-                    if (Subject.Record as MsgRecord is MsgRecord)
+                    if (Subject.Record is MsgRecord record)
                     {
-                        var record = Subject.Record as MsgRecord;
                         recordImageHSmartWindowControl.DispObj(record.RecordObject_OK, true);
                         recordImageHSmartWindowControl.DispObj(record.RecordObject_NG, false);
                         for (var i = 0; i < record.Msg.Length; i++)
@@ -347,11 +346,10 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                             recordImageHSmartWindowControl.ShowMsg((string)record.Msg[i], (int)record.Result[i] == 1, (double)record.Column[i], (double)record.Row[i], 0);
                         }
                     }
-                    else if (Subject.Record as ObjectRecord is ObjectRecord)
+                    else
                     {
-                        var record = Subject.Record as ObjectRecord;
-                        recordImageHSmartWindowControl.DispObj(record.RecordObject_OK, true);
-                        recordImageHSmartWindowControl.DispObj(record.RecordObject_NG, false);
+                        recordImageHSmartWindowControl.DispObj(Subject.Record.RecordObject_OK, true);
+                        recordImageHSmartWindowControl.DispObj(Subject.Record.RecordObject_NG, false);
                     }
 
                 }

@@ -136,14 +136,14 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     int height = this.ModelID.Height;
 
                     double angleStart = Convert.ToDouble(Params.Inputs["AngleStart"]);
-                    double angleExtend = Convert.ToDouble(Params.Inputs["AngleExtent"]);
+                    double angleExtent = Convert.ToDouble(Params.Inputs["AngleExtent"]);
 
                     double minScore = Convert.ToDouble(Params.Inputs["MinScore"]);
                     int numMatch = ProcessParams.ConvertToInt32(Params.Inputs["NumMatches"]);
                     double maxOverlap = Convert.ToDouble(Params.Inputs["MaxOverlap"]);
                     string subPixel = ProcessParams.ConvertToString(Params.Inputs["SubPixel"]);
                     string numLevels = ProcessParams.ConvertToString(Params.Inputs["NumLevels"]);
-                    double greedness = Convert.ToDouble(Params.Inputs["Greediness"]);
+                    double greediness = Convert.ToDouble(Params.Inputs["Greediness"]);
 
                     double scaleRMin = Convert.ToDouble(Params.Inputs["ScaleRMin"]);
                     double scaleRMax = Convert.ToDouble(Params.Inputs["ScaleRMax"]);
@@ -158,7 +158,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     // For example, (1.1 - 0.9) / 2 = 0.1 gives scales 0.9, 1.0 and, if
                     // floating-point addition allows, 1.1. A Greediness of 0 divides to infinity,
                     // so only the start scale is searched.
-                    double scaleStep = (scaleStepMax - scaleStepMin) / greedness;
+                    double scaleStep = (scaleStepMax - scaleStepMin) / greediness;
 
 
                     List<RotatedRect> rotatedRects = new List<RotatedRect>();
@@ -169,7 +169,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                         // The end angle is start + extent, and the range includes it. With -5 and
                         // 10 at step 5, the angles are -5, 0 and 5.
                         rotatedRects = MultiAngleTemplateMatch(mat, this.ModelID.hoImage,
-                        angleStart, angleStart + angleExtend, angleExtend / greedness, scaleStepMin, scaleStepMax, scaleStep, minScore, maxOverlap, scoreList);
+                        angleStart, angleStart + angleExtent, angleExtent / greediness, scaleStepMin, scaleStepMax, scaleStep, minScore, maxOverlap, scoreList);
                     }
 
                     else
@@ -684,11 +684,11 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     fullPath = Path.Combine(Application.StartupPath, fullPath.Substring(2));
                 }
 
-                string dicPath = Path.GetDirectoryName(fullPath);
+                string dirPath = Path.GetDirectoryName(fullPath);
                 strProcessName = Path.GetFileNameWithoutExtension(fullPath);
                 // The settings file is expected at <dir>\<name>\<name>.json. The name taken from
                 // the given file becomes the step name.
-                fullPath = Path.Combine(dicPath, strProcessName, strProcessName + ".json");
+                fullPath = Path.Combine(dirPath, strProcessName, strProcessName + ".json");
 
 
                 if (!File.Exists(fullPath))
@@ -696,7 +696,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
                     // If there is no settings file, an empty model is created and default settings
                     // plus the model files are written in the expected layout.
                     ModelID = new OModel(fullPath, ModelType.灰度匹配, strProcessName);
-                    Save(dicPath);
+                    Save(dirPath);
                     ModelID.Save(fullPath, ModelID.Type);
 
                     return true;

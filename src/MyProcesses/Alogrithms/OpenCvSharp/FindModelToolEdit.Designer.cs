@@ -6,7 +6,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
     partial class FindModelToolEdit
     {
         /// <summary> 
-        /// 必需的设计器变量。Dispose(bool) 在 FindModelToolEdit.2.cs 中
+        /// 必需的设计器变量。Dispose(bool) 在 FindModelToolEdit.Model.cs 中
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStrip TopToolStrip;
@@ -767,7 +767,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
             Name = "FindModelToolEdit";
             Size = new Size(1044, 599);
             Load += FindModelToolEdit_Load;
-            SizeChanged += HFindModelToolEdit_SizeChanged;
+            SizeChanged += FindModelToolEdit_SizeChanged;
             TopToolStrip.ResumeLayout(false);
             TopToolStrip.PerformLayout();
             BtmStatusStrip.ResumeLayout(false);

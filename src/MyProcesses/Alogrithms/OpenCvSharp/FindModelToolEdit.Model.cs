@@ -160,7 +160,7 @@ namespace MyProcesses.Alogrithms.OpenCvSharp
         /// <summary>
         /// Redraws the current model after a resize so the display follows the new size.
         /// </summary>
-        private void HFindModelToolEdit_SizeChanged(object sender, EventArgs e)
+        private void FindModelToolEdit_SizeChanged(object sender, EventArgs e)
         {
             this.ShowModel(((FindModelTool)Subject).ModelID);
         }
