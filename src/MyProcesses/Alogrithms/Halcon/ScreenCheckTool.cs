@@ -242,7 +242,7 @@ namespace MyProcesses.Alogrithms.Halcon
         }
 
         // Return the contours of the spot.
-        public static bool CheckBlackPicture(HObject ho_image, int brightless, int minArea, int maxArea, out HObject Contours, out string msg)
+        public static bool CheckBlackPicture(HObject ho_image, int brightness, int minArea, int maxArea, out HObject Contours, out string msg)
         {
             // Initialize local and output iconic variables 
             HOperatorSet.GenEmptyObj(out Contours);
@@ -263,7 +263,7 @@ namespace MyProcesses.Alogrithms.Halcon
 
                 // Pixels at or above LightThreshold count as lit; on a black or grey screen any
                 // such pixel is a candidate bright blob.
-                HOperatorSet.Threshold(ho_GrayImage1, out ho_Region, brightless, 255);
+                HOperatorSet.Threshold(ho_GrayImage1, out ho_Region, brightness, 255);
 
                 HOperatorSet.DilationCircle(ho_Region, out ho_RegionDilation, 30);
                 HOperatorSet.AreaCenter(ho_Region, out hv_Area, out hv_Row, out hv_Column);
@@ -330,7 +330,7 @@ namespace MyProcesses.Alogrithms.Halcon
         }
 
         // Return the contours of the ash.
-        public static bool CheckWhitePicture(HObject ho_image, int brightless, int filter1, int filter2, int cutWidth, int cutHeight, double smooth,
+        public static bool CheckWhitePicture(HObject ho_image, int brightness, int filter1, int filter2, int cutWidth, int cutHeight, double smooth,
             double blackThreshold, int whiteThreshold, int minArea, int maxArea, bool mura, double energy, out HObject Contours, out string msg)
         {
             // Initialize local and output iconic variables 
@@ -405,7 +405,7 @@ namespace MyProcesses.Alogrithms.Halcon
             try
             {
                 HOperatorSet.Rgb1ToGray(ho_image, out ho_GrayImage1);
-                HOperatorSet.Threshold(ho_GrayImage1, out ho_Region, brightless, 255);
+                HOperatorSet.Threshold(ho_GrayImage1, out ho_Region, brightness, 255);
                 HOperatorSet.Connection(ho_Region, out ho_RegionOpening);
                 HOperatorSet.AreaCenter(ho_RegionOpening, out hv_Area, out hv_Row, out hv_Column);
 
