@@ -47,11 +47,7 @@ namespace VisionProRequestAndResponse
         public bool Connect(string clientName)
         {
             StartBroadcastPipe(clientName).Wait();
-            if (_activeClients.ContainsKey(clientName))
-            {
-                return true;
-            }
-            return false;
+            return _activeClients.ContainsKey(clientName);
         }
 
 
@@ -104,7 +100,7 @@ namespace VisionProRequestAndResponse
                 try
                 {
                     var broadcastPipe = new NamedPipeServerStream(  "ImageProcessingBroadcast", PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances,  PipeTransmissionMode.Byte,  PipeOptions.Asynchronous);
-                    System.Diagnostics.Debug.WriteLine($"Wait Response Connection");
+                    System.Diagnostics.Debug.WriteLine("Wait Response Connection");
                     await broadcastPipe.WaitForConnectionAsync(_cancellationTokenSource.Token);
                     _activeClients.TryAdd(clientName, broadcastPipe);
 
@@ -140,7 +136,7 @@ namespace VisionProRequestAndResponse
                 try
                 {
                     SendRequest(_activeClients[clientName], request);
-                    byte[] responseData = ReceiveRequest(_activeClients[clientName]);
+                    byte[] responseData = ReceiveResponse(_activeClients[clientName]);
                     if (responseData == null || responseData.Length == 0)
                     {
                         return new Response
@@ -186,11 +182,11 @@ namespace VisionProRequestAndResponse
         }
 
         /// <summary>
-        /// 接收请求
+        /// 接收回复
         /// </summary>
         /// <param name="pipe"></param>
         /// <returns></returns>
-        private static byte[] ReceiveRequest(PipeStream pipe)
+        private static byte[] ReceiveResponse(PipeStream pipe)
         {
             // 读取4字节长度头
 
