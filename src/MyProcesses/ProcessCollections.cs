@@ -252,7 +252,7 @@ namespace MyProcesses
         /// </summary>
         public bool ContainsKey(string name)
         {
-            return _items.FirstOrDefault(i => i.Name == name) != null;
+            return Contains(name);
         }
 
         /// <summary>
